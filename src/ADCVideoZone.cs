@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds an AdColony zone id together with its video zone type.
+/// </summary>
+public class ADCVideoZone {
+	public string zoneId = string.Empty;
+	public ADCVideoZoneType zoneType;
+	
+	public ADCVideoZone(string newZoneId, ADCVideoZoneType newVideoZoneType) {
+		zoneId = newZoneId;
+		zoneType = newVideoZoneType;
+	}
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class PlaneContoller : MonoBehaviour {
+
+	private float horang;
+	private float horstate;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		if (Input.GetKey ("a")) {
+			TurnCraft(1.00f);
+		} 
+		
+		// Each frame horang loses a sixteenth, so 32 becomes 30. The rotation stops at 2 or less,
+		// and the state clears at 1 or less.
+		if (horstate == 1.00f) {
+			float tang;
+			tang = horang / 16;
+			horang -= tang;
+
+			// Maps 181..359 to -179..-1 so the tilt can be compared with the -60 limit.
+			int eigangle = (int)Mathf.Abs(transform.localEulerAngles.z);
+			if( eigangle > 180 && eigangle < 360){
+				eigangle -= 360;
+			}
+
+			if (eigangle > -60 && Mathf.Abs(horang) > 2.00f){
+				transform.Rotate(Vector3.back * Time.deltaTime * 128.00f); 
+
+			}
+
+			if(Mathf.Abs(horang) <= 1.00f){
+					horstate = 0.00f;
+			}
+		}
+
+	}
+
+	public void TurnCraft(float dir){
+
+		horang += dir;
+		// Only positive input starts the return; negative input just adds to horang.
+		if( dir > 0.00f){
+			horstate = 1.00f; 
+		}
+		print(" horang = "+horang);
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class SetBonus : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		int rnd = Random.Range (0,9);	// 0 - 8
+		Transform enc = transform.Find ("coin"+rnd);
+		if (enc == null) {
+			return;		// redundant coin cell
+		}
+
+		// The randomly picked coin slot is replaced by bonus1 at the same local position.
+		int gftid = 1;
+
+		GameObject bonus = (GameObject)Instantiate (Resources.Load ("gifts/bonus" + gftid));
+		bonus.transform.parent = transform;
+		bonus.transform.localPosition = enc.transform.localPosition;
+
+		Destroy (enc.gameObject);
+	}
+	
+}

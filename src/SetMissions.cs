@@ -1,0 +1,119 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Builds the mission map by cloning the first screen of markers to the right and marks progress
+/// from the saved missionid.
+/// </summary>
+public class SetMissions : MonoBehaviour {
+
+	public Sprite selected;
+
+	RectTransform arrow;
+
+	int time;
+
+	void Start () {
+		CreateMissions();
+		SetFocusMission();
+	}
+	
+	void Update () {
+		if (time>0){
+			time--;
+			if (time==0){
+				arrow.gameObject.SetActive(true);
+				arrow.SendMessage("FirstPos");
+			}
+		}
+	}
+
+	void CreateMissions(){
+		int lokid=5;
+		int absid=11;
+		// Nine copies of the six template markers, each shifted 960 units right per copy; absid
+		// starts at 11 and stops the inner loop when it reaches 60.
+		for (int j=0;j<9;j++){
+			for (int i=0;i<6;i++){
+				RectTransform objest=(RectTransform)transform.Find(string.Empty+(lokid+i));
+				RectTransform mission=(RectTransform)Instantiate(objest);
+				// Clone names continue from 11 (j=0,i=0 gives "11") while the label shows one
+				// higher, so marker n reads n+1.
+				mission.transform.name=string.Empty+(11+(j*6+i));
+				mission.parent=objest.parent;
+				mission.anchoredPosition=new Vector2(objest.anchoredPosition.x+(960*(j+1)),objest.anchoredPosition.y);
+
+				Text dig=mission.transform.Find("Text").gameObject.GetComponent<Text>();
+				dig.text=string.Empty+(12+(j*6+i));
+
+				absid++;
+				if (absid>=60) break;
+			}
+		}
+		SetMissionAnim();
+	}
+
+	void SetMissionAnim(){
+		int misid=PlayerPrefs.GetInt("missionid");
+		int i=0;
+		// Near the start the first eight markers animate; otherwise the nine markers from misid-5
+		// to misid+3.
+		if (misid<5){
+			for (i=0;i<8;i++){
+				RectTransform objest=(RectTransform)transform.Find(string.Empty+(i));
+				Animator anim=objest.gameObject.GetComponent<Animator>();
+				anim.enabled=true;
+			}
+		}else{
+			int id=-5;
+			for (i=0;i<9;i++){
+				RectTransform objest=(RectTransform)transform.Find(string.Empty+(misid+(id)));
+				Animator anim=objest.gameObject.GetComponent<Animator>();
+				anim.enabled=true;
+				id++;
+			}
+		}
+	}
+
+	void SetFocusMission(){
+		int misid=PlayerPrefs.GetInt("missionid");
+		// Assumes a marker named after missionid exists; a value with no such child makes
+		// transform.Find return null.
+		RectTransform objest=(RectTransform)transform.Find(string.Empty+misid);
+		Image image=objest.gameObject.GetComponent<Image>();
+		image.sprite=selected;
+		arrow=(RectTransform)transform.Find("arrow");
+		arrow.transform.parent=objest.transform;
+		arrow.anchoredPosition=new Vector2(0,48);
+		arrow.gameObject.SetActive(false);
+
+		Button button=objest.gameObject.GetComponent<Button>();
+		button.enabled=true;
+
+		// The arrow reappears after 90 frames via Update.
+		time=90;
+
+		int i=0;
+		for (i=0;i<misid;i++){
+			objest=(RectTransform)transform.Find(string.Empty+i);
+			image=objest.gameObject.GetComponent<Image>();
+			image.sprite=selected;
+		}
+
+		GiftControll();
+	}
+
+	/// <summary>
+	/// Each gift is removed once the saved mission passes its threshold, so claimed gifts stay gone
+	/// between sessions.
+	/// </summary>
+	void GiftControll(){
+		int misid=PlayerPrefs.GetInt("missionid");
+		if (misid>4) Destroy(transform.Find("gift0").gameObject);
+		if (misid>12) Destroy(transform.Find("gift1").gameObject);
+		if (misid>21) Destroy(transform.Find("gift2").gameObject);
+		if (misid>37) Destroy(transform.Find("gift3").gameObject);
+		if (misid>47) Destroy(transform.Find("gift4").gameObject);
+		if (misid>59) Destroy(transform.Find("gift6").gameObject);
+	}
+}
