@@ -230,13 +230,13 @@ public class AllController : MonoBehaviour {
         if(isRotate)
         {
             // The yaw is folded into the -180 to 180 range, and the craft turns left until it
-            // reaches 60 degrees.
+            // reaches -60 degrees.
             int rotround=(int)Mathf.Abs(transform.localEulerAngles.y);
             if(rotround>180)
             {
                 rotround-=360;
             }
-            if(rotround<60)
+            if(rotround>-60)
             {
             transform.Rotate(Vector3.down* Time.deltaTime*128);
             }
@@ -292,6 +292,20 @@ public class AllController : MonoBehaviour {
         rfollow=point;
         isRotate=true;
     }
+
+    private void SetYaw(int n)
+    {
+        transform.eulerAngles=new Vector3(0f,n*45f,0f);
+    }
+
+    public void Rotate0() { SetYaw(0); }
+    public void Rotate1() { SetYaw(1); }
+    public void Rotate2() { SetYaw(2); }
+    public void Rotate3() { SetYaw(3); }
+    public void Rotate4() { SetYaw(4); }
+    public void Rotate5() { SetYaw(5); }
+    public void Rotate6() { SetYaw(6); }
+    public void Rotate7() { SetYaw(7); }
 
     public void StoneFollow(Vector3 point)
     {

@@ -72,7 +72,7 @@ public class CraftController : MonoBehaviour {
         }
         else if(other.tag.Equals("vircol"))
         {
-            transform.root.SendMessage("Turn60Left");
+            transform.root.SendMessage("VirageRotate",other.transform.position);
         }
         else if(other.tag.Equals("oval"))
         {

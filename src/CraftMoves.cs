@@ -18,7 +18,7 @@ public class CraftMoves : MonoBehaviour {
 		if (Input.GetKey ("a")) {
 			HorizontalMoves(-32);
 		} else if (Input.GetKeyDown ("d")) {
-			HorizontalMoves(-32);
+			HorizontalMoves(32);
 		}
 		//movement
 		if (Input.touchCount>0) {

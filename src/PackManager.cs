@@ -90,7 +90,7 @@ public class PackManager : MonoBehaviour
 		pcome.Play();
 	}
 	/// <summary>
-	/// Buys one nitro for 5000 coins; the count shown here is not saved to nitrocnt in this method.
+	/// Buys one nitro for 5000 coins and saves the new count to nitrocnt.
 	/// </summary>
 	public void AddToNitro()
 	{
@@ -101,6 +101,7 @@ public class PackManager : MonoBehaviour
 			PlayerPrefs.SetInt("money",mymny);
 			pmymny.SendMessage("SetUi",mymny);
 			nitrocnt++;
+			PlayerPrefs.SetInt("nitrocnt",nitrocnt);
 			nitrom.text="x"+nitrocnt;
 			nitronim.gameObject.SetActive(true);
 			nitronim.SendMessage("PlayAnim");

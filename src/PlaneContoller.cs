@@ -4,6 +4,8 @@ public class PlaneContoller : MonoBehaviour {
 
 	private float horang;
 	private float horstate;
+	private float verang;
+	private float verstate;
 	
 	// Use this for initialization
 	void Start () {
@@ -40,6 +42,21 @@ public class PlaneContoller : MonoBehaviour {
 			}
 		}
 
+		// The pitch works the same way on x.
+		if (verstate == 1.00f) {
+			verang -= verang / 16;
+			int eigangle = (int)Mathf.Abs(transform.localEulerAngles.x);
+			if( eigangle > 180 && eigangle < 360){
+				eigangle -= 360;
+			}
+			if (eigangle > -60 && Mathf.Abs(verang) > 2.00f){
+				transform.Rotate(Vector3.left * Time.deltaTime * 128.00f);
+			}
+			if(Mathf.Abs(verang) <= 1.00f){
+				verstate = 0.00f;
+			}
+		}
+
 	}
 
 	public void TurnCraft(float dir){
@@ -50,5 +67,20 @@ public class PlaneContoller : MonoBehaviour {
 			horstate = 1.00f; 
 		}
 		print(" horang = "+horang);
+	}
+
+	public void HorTurn(){
+		horstate = 1.00f;
+	}
+
+	public void VerticalTurn(float dir){
+		verang += dir;
+		if( dir > 0.00f){
+			verstate = 1.00f;
+		}
+	}
+
+	public void VerTurn(){
+		verstate = 1.00f;
 	}
 }
