@@ -19,6 +19,8 @@ public static class MenuScene
 	{
 		var go = global::Build.Ui(name, parent.transform, c);
 		R(go).anchoredPosition = new Vector2(x, y);
+		var img = go.GetComponent<Image>();
+		if (img != null) img.sprite = S(name);
 		go.SetActive(active);
 		return go;
 	}
@@ -52,7 +54,6 @@ public static class MenuScene
 	static GameObject Banner(GameObject parent)
 	{
 		var b = Node("congrats", parent, 0, 0, true, typeof(Image));
-		b.GetComponent<Image>().sprite = S("congrats");
 		Img("liness", b, "liness");
 		Txt("text", b, "+10.000", 0, -64);
 		b.SetActive(false);
@@ -108,7 +109,8 @@ public static class MenuScene
 		var aa = main.GetComponent<ArrowActives>();
 		aa.leftarrow = larrow;
 		aa.rightarrow = rarrow;
-		foreach (var n in new[] { "missions", "hangar", "shop", "options", "multi" }) Btn(n, main, 0, 0);
+		string[] mb = { "missions", "hangar", "shop", "options", "multi" };
+		for (int i = 0; i < mb.Length; i++) Btn(mb[i], main, -400 + i * 200, -260);
 		var ouricon = Btn("ouricon", main, 560, -280, false);
 		var ourgames = Node("ourgames", main, 0, 0, false, typeof(Image));
 		Btn("get", ourgames, 0, -120);
@@ -119,7 +121,8 @@ public static class MenuScene
 		hm.ourgames = R(ourgames);
 		var multi = Node("multiplayer", main, 0, 0, false, typeof(Image));
 		Btn("close", multi, 280, 200);
-		foreach (var n in new[] { "deadwalley", "winter", "ocean" }) Btn(n, multi, 0, 0);
+		string[] wb = { "deadwalley", "winter", "ocean" };
+		for (int i = 0; i < wb.Length; i++) Btn(wb[i], multi, -200 + i * 200, 0);
 		hm.multiplayer = multi;
 
 		// hangar canvas (a root: SetShield/SetSpeed send SetMoneyText to their root)
@@ -127,7 +130,9 @@ public static class MenuScene
 		var hmoney = Txt("money", hangar, "0", 520, 300);
 		hangar.GetComponent<SetCanvastTexts>().money = hmoney;
 		turn.pricetext = hmoney;
-		foreach (var n in new[] { "left", "right", "back", "falcons", "predators", "titans" }) Btn(n, hangar, 0, 0);
+		string[] hb = { "left", "right", "back", "falcons", "predators", "titans" };
+		float[] hx = { -400, 400, -560, -200, 0, 200 }, hy = { 0, 0, 300, 300, 300, 300 };
+		for (int i = 0; i < hb.Length; i++) Btn(hb[i], hangar, hx[i], hy[i]);
 		// the bars first, so their Start (SetPower resets to craft 0) runs before SetProperties.Start
 		var power = Ui("power", hangar, typeof(SetPower));
 		var pw = power.GetComponent<SetPower>();
