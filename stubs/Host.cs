@@ -141,14 +141,14 @@ namespace UnityEngine
 				if (rb.useGravity) rb.velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
 				rb.transform.position += rb.velocity * Time.deltaTime;
 			}
-			var live = Live<SphereCollider>().Where(c => c.enabled).ToList();
+			var live = Live<SphereCollider>().Where(c => c.enabled)
+				.Select(c => (c, root: c.transform.root, at: c.transform.position, r: c.WorldRadius)).ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < live.Count; i++)
 				for (int j = i + 1; j < live.Count; j++)
 				{
-					SphereCollider a = live[i], b = live[j];
-					if (a.transform.root == b.transform.root) continue;
-					if (Vector3.Distance(a.transform.position, b.transform.position) > a.WorldRadius + b.WorldRadius) continue;
+					SphereCollider a = live[i].c, b = live[j].c;
+					if (ReferenceEquals(live[i].root, live[j].root) || Vector3.Distance(live[i].at, live[j].at) > live[i].r + live[j].r) continue;
 					now.Add((a, b));
 					if (contacts.Contains((a, b))) continue;
 					SendAll(a.gameObject, "OnTriggerEnter", b);
