@@ -68,7 +68,10 @@ public static class Program {
 	public static string Shows(GameObject go) {
 		string s = go.name;
 		if (go.transform is RectTransform rt) { if (rt.anchoredPosition.x != 0 || rt.anchoredPosition.y != 0) s += " at " + rt.anchoredPosition; }
-		else if (go.transform.localPosition.magnitude > 0.01f) s += " at " + go.transform.position;
+		else {
+			if (go.transform.localPosition.magnitude > 0.01f) s += " at " + go.transform.position;
+			if (go.transform.localEulerAngles.magnitude > 0.01f) s += " turned " + go.transform.localEulerAngles;
+		}
 		foreach (Component c in go.GetComponents<Component>()) {
 			if (c is Text text) s += " text=\"" + text.text + "\"";
 			else if (c is Image img && img.enabled) s += " sprite=" + (img.sprite == null ? "none" : img.sprite.name) + (img.fillAmount < 1 ? " fill=" + img.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "");
