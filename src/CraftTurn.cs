@@ -182,6 +182,7 @@ public class CraftTurn : MonoBehaviour {
 				SetLiness(craftid);
 			}
 		} else if (buyornot == 1) {
+			selectedid = craftid;
 			paybuy.SendMessage("ClickedSelect", craftid);
 		}
 	}

@@ -46,7 +46,7 @@ public class ShopScroller : MonoBehaviour {
 		if (statetype==-1){
 			// After release, positions above 600 or below 64 are pulled back toward that range.
 			if (canvas.anchoredPosition.y>600) vers=-(canvas.anchoredPosition.y-600);
-			if (canvas.anchoredPosition.y<64) vers=-canvas.anchoredPosition.y-64;
+			if (canvas.anchoredPosition.y<64) vers=-(canvas.anchoredPosition.y-64);
 		}
 
 		// Each frame moves 1/rate of pending travel until 8 units or less remain; hard limits at
