@@ -429,6 +429,7 @@ public class AllController : MonoBehaviour {
         // Resuming after a watched ad also adds the stopped time, so time missions are not charged
         // for it.
         pausesecond +=(int)Mathf.Round(Time.timeSinceLevelLoad)-curresecond;
+        curresecond=(int)Mathf.Round(Time.timeSinceLevelLoad);
         second=(int)Mathf.Round(Time.timeSinceLevelLoad);
         walley.SendMessage("DeactiveOther");
     }

@@ -216,7 +216,7 @@ public class MissionTexts : MonoBehaviour
 			mid=1;
 			break;
 				case 37:
-			mission.text="Pass Through 16 Rings";
+			mission.text="Pass Through 15 Rings";
 			mid=4;
 			break;
 				case 38:
