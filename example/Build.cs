@@ -1,9 +1,9 @@
 using System;
-using System.Reflection;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Small helpers for the scene builders: objects with their components, parented, and fields set by name.
+/// Small helpers for the scene builders: objects with their components, parented, and sprite arrays.
 /// </summary>
 public static class Build {
 
@@ -15,22 +15,12 @@ public static class Build {
 	}
 
 	public static GameObject Ui(string name, Transform parent = null, params Type[] components) {
-		GameObject go = new GameObject(name);
-		go.AddComponent<RectTransform>();
-		if (parent != null) go.transform.parent = parent;
-		foreach (Type t in components) go.AddComponent(t);
-		return go;
+		return Obj(name, parent, components.Prepend(typeof(RectTransform)).ToArray());
 	}
 
-	public static T Add<T>(GameObject go) where T : Component {
-		return go.AddComponent<T>();
-	}
-
-	public static void Set(object target, string field, object value) {
-		for (Type t = target.GetType(); t != null; t = t.BaseType) {
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null) { f.SetValue(target, value); return; }
-		}
-		throw new ArgumentException(target.GetType().Name + " has no field " + field);
+	public static Sprite[] Sprites(string path, int count) {
+		Sprite[] sprites = new Sprite[count];
+		for (int i = 0; i < count; i++) sprites[i] = Resources.Load<Sprite>(path + i);
+		return sprites;
 	}
 }

@@ -6,12 +6,7 @@ using UnityEngine.UI;
 public static class MenuScene
 {
 	static Sprite S(string n) => Resources.Load<Sprite>("menu/" + n);
-	static Sprite[] Sprites(string n, int count)
-	{
-		var a = new Sprite[count];
-		for (int i = 0; i < count; i++) a[i] = S(n + i);
-		return a;
-	}
+	static Sprite[] Sprites(string n, int count) => global::Build.Sprites("menu/" + n, count);
 	static RectTransform R(GameObject go) => (RectTransform)go.transform;
 	static GameObject Ui(string name, Transform parent, params Type[] c) => global::Build.Ui(name, parent, c);
 	static GameObject Ui(string name, GameObject parent, params Type[] c) => global::Build.Ui(name, parent.transform, c);
@@ -203,10 +198,10 @@ public static class MenuScene
 			var filing = item.GetComponent<AudioSource>();
 			switch (k)
 			{
-			case 0: var bm = global::Build.Add<BulletManager>(item); bm.liquids = bars; bm.take = take; bm.prices = prices; bm.mymny = smoney; bm.filing = filing; break;
-			case 1: var nm = global::Build.Add<NitroManager>(item); nm.liquids = bars; nm.take = take; nm.prices = prices; nm.mymny = smoney; nm.filing = filing; break;
-			case 2: var xc = global::Build.Add<XCoinManager>(item); xc.liquids = bars; xc.take = take; xc.prices = prices; xc.mymny = smoney; xc.filing = filing; break;
-			default: var xd = global::Build.Add<XDisManager>(item); xd.liquids = bars; xd.take = take; xd.prices = prices; xd.mymny = smoney; xd.filing = filing; break;
+			case 0: var bm = item.AddComponent<BulletManager>(); bm.liquids = bars; bm.take = take; bm.prices = prices; bm.mymny = smoney; bm.filing = filing; break;
+			case 1: var nm = item.AddComponent<NitroManager>(); nm.liquids = bars; nm.take = take; nm.prices = prices; nm.mymny = smoney; nm.filing = filing; break;
+			case 2: var xc = item.AddComponent<XCoinManager>(); xc.liquids = bars; xc.take = take; xc.prices = prices; xc.mymny = smoney; xc.filing = filing; break;
+			default: var xd = item.AddComponent<XDisManager>(); xd.liquids = bars; xd.take = take; xd.prices = prices; xd.mymny = smoney; xd.filing = filing; break;
 			}
 		}
 		shop.SetActive(false);

@@ -33,12 +33,7 @@ public static class WorldScene
 	const int Sides = 8, PerSide = 9;      // an octagon of 8 x 9 waypoints, way0..way71
 
 	static Sprite S(string n) => Resources.Load<Sprite>("world/" + n);
-	static Sprite[] Sprites(string n, int count)
-	{
-		var a = new Sprite[count];
-		for (int i = 0; i < count; i++) a[i] = S(n + i);
-		return a;
-	}
+	static Sprite[] Sprites(string n, int count) => global::Build.Sprites("world/" + n, count);
 	static RectTransform R(GameObject go) => (RectTransform)go.transform;
 
 	static GameObject Obj(string name, GameObject parent, Vector3 pos, string tag = null, float radius = 0, params Type[] c)

@@ -12,11 +12,13 @@ public class LooseTests : GameTest {
 			GameObject burst = Build.Obj("burst");
 			burst.SetActive(false);
 			GameObject text = Build.Ui("text", null, typeof(Text), typeof(NumberCounter));
-			Build.Set(gold.GetComponent<CdrOfGoldCntr>(), "burst", burst.transform);
-			Build.Set(gold.GetComponent<CdrOfGoldCntr>(), "goldtext", text.transform);
-			Build.Set(text.GetComponent<NumberCounter>(), "burst", burst.transform);
-			Build.Set(text.GetComponent<NumberCounter>(), "show", text.GetComponent<Text>());
-			Build.Set(Build.Obj("end", null, typeof(SetEndCanvas)).GetComponent<SetEndCanvas>(), "goldcvs", gold.transform);
+			CdrOfGoldCntr cdr = gold.GetComponent<CdrOfGoldCntr>();
+			cdr.burst = burst.transform;
+			cdr.goldtext = text.transform;
+			NumberCounter counter = text.GetComponent<NumberCounter>();
+			counter.burst = burst.transform;
+			counter.show = text.GetComponent<Text>();
+			Build.Obj("end", null, typeof(SetEndCanvas)).GetComponent<SetEndCanvas>().goldcvs = (RectTransform)gold.transform;
 		};
 		Host.LoadLevel(5);
 		Host.Frames(29);
@@ -61,7 +63,7 @@ public class LooseTests : GameTest {
 		Host.LevelBuilder = level => {
 			GameObject target = Build.Obj("target");
 			target.transform.position = new Vector3(0, 5, 1000);
-			Build.Set(Build.Obj("enemy", null, typeof(EnemyCraft)).GetComponent<EnemyCraft>(), "follow", target.transform);
+			Build.Obj("enemy", null, typeof(EnemyCraft)).GetComponent<EnemyCraft>().follow = target.transform;
 		};
 		Host.LoadLevel(1);
 		Host.Frames(204);
@@ -99,8 +101,8 @@ public class LooseTests : GameTest {
 	public void AntiRollBarSharesTheCompressionAndAirDragOpposesVelocity() {
 		Host.LevelBuilder = level => {
 			GameObject car = Build.Obj("car", null, typeof(AntiRollBar), typeof(Rigidbody), typeof(AerodynamicResistance));
-			Build.Set(car.GetComponent<AntiRollBar>(), "wheel1", Build.Obj("left", car.transform, typeof(Wheel)).GetComponent<Wheel>());
-			Build.Set(car.GetComponent<AntiRollBar>(), "wheel2", Build.Obj("right", car.transform, typeof(Wheel)).GetComponent<Wheel>());
+			car.GetComponent<AntiRollBar>().wheel1 = Build.Obj("left", car.transform, typeof(Wheel)).GetComponent<Wheel>();
+			car.GetComponent<AntiRollBar>().wheel2 = Build.Obj("right", car.transform, typeof(Wheel)).GetComponent<Wheel>();
 			car.GetComponent<Rigidbody>().useGravity = false;
 			car.GetComponent<Rigidbody>().velocity = new Vector3(2, 0, 0);
 		};
@@ -118,7 +120,7 @@ public class LooseTests : GameTest {
 		Host.LevelBuilder = level => {
 			GameObject canvas = Build.Ui("canvas");
 			GameObject holder = Build.Ui("holder", canvas.transform, typeof(SetArrow), typeof(SetPlusButton));
-			Build.Set(holder.GetComponent<SetArrow>(), "larrow", Build.Ui("arrow", canvas.transform).transform);
+			holder.GetComponent<SetArrow>().larrow = (RectTransform)Build.Ui("arrow", canvas.transform).transform;
 		};
 		Host.LoadLevel(1);
 		Send("canvas/holder", "SetLeftArrowLoc0");
