@@ -292,7 +292,7 @@ public static class WorldScene
 		Vector3 p = Vector3.zero;
 		for (int k = 0, n = 0; k < Sides; k++)
 		{
-			Quaternion q = Quaternion.Euler(0, k * 45, 0);
+			Quaternion q = Quaternion.Euler(new Vector3(0, k * 45, 0));
 			Sector(walley, k, p);
 			for (int j = 0; j < PerSide; j++, n++)
 			{

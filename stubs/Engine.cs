@@ -36,7 +36,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime => 1f / 60;
-		public static float time => Host.time;
 		public static float timeSinceLevelLoad => Host.levelTime;
 	}
 
@@ -125,8 +124,7 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public bool isKinematic;
-		public float mass = 1;
-		public void AddForce(Vector3 force) => velocity += force / mass * Time.deltaTime;
+		public void AddForce(Vector3 force) => velocity += force * Time.deltaTime;
 	}
 
 	public static class Physics
@@ -142,7 +140,7 @@ namespace UnityEngine
 				float off2 = to.magnitude * to.magnitude - along * along;
 				if (to.magnitude <= r || along < 0 || off2 > r * r) continue;
 				float d = along - (float)Math.Sqrt(r * r - off2);
-				if (d <= best) { best = d; hit = new RaycastHit { collider = c, distance = d, point = ray.origin + ray.direction * d }; }
+				if (d <= best) { best = d; hit = new RaycastHit { collider = c }; }
 			}
 			return hit.collider != null;
 		}

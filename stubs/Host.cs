@@ -27,7 +27,7 @@ namespace UnityEngine
 		internal static int nextOrder;
 		internal static bool building;
 		internal static int? pendingLevel;
-		internal static float time, levelTime;
+		internal static float levelTime;
 		internal static List<Touch> touches = new List<Touch>();
 		internal static HashSet<string> held = new HashSet<string>(), wasHeld = new HashSet<string>();
 		static List<Touch> nextTouches = new List<Touch>();
@@ -49,7 +49,7 @@ namespace UnityEngine
 			Random.rng = new System.Random(1);
 			touches.Clear(); nextTouches.Clear(); keys.Clear(); held.Clear(); wasHeld.Clear();
 			Lines.Clear();
-			Errors = 0; time = 0; Quit = false; Label = null;
+			Errors = 0; Quit = false; Label = null;
 		}
 
 		static void Clear()
@@ -109,7 +109,6 @@ namespace UnityEngine
 			var due = destroys.Where(d => d.t <= 0).Select(d => d.obj).ToList();
 			destroys = destroys.Where(d => d.t > 0).Select(d => (d.obj, d.t - Time.deltaTime)).ToList();
 			foreach (Object o in due) Kill(o);
-			time += Time.deltaTime;
 			levelTime += Time.deltaTime;
 			if (pendingLevel is int level) LoadLevel(level);
 		}

@@ -18,7 +18,6 @@ namespace UnityEngine
 		static bool Dead(Object o) => o is null || o.destroyed;
 		public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : ReferenceEquals(a, b);
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public static implicit operator bool(Object o) => !Dead(o);
 		public override bool Equals(object o) => o is Object other ? this == other : o is null && destroyed;
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name;
@@ -160,7 +159,6 @@ namespace UnityEngine
 		}
 
 		public Transform root => parentT is null ? this : parentT.root;
-		public int childCount => children.Count;
 
 		public Vector3 position
 		{

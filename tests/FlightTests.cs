@@ -150,9 +150,9 @@ public class FlightTests : GameTest {
 		// the trap mission counts it
 		Assert.Equal("1 / 10", Txt(Pack + "/gameleft/mission/mistext0"));
 		Host.Frames(64);
-		Assert.True(fire);
+		Assert.True(fire != null);
 		Host.Frame();
-		Assert.False(fire);
+		Assert.True(fire == null);
 	}
 
 	[Fact]
