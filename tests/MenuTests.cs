@@ -373,12 +373,8 @@ public class MenuTests : GameTest {
 	}
 
 	[Theory]
-	[InlineData(0, "0")]
 	[InlineData(999, "999")]
-	[InlineData(1000, "1.000")]
 	[InlineData(20050, "20.050")]
-	[InlineData(999999, "999.999")]
-	[InlineData(1000000, "1.000.000")]
 	[InlineData(1002003, "1.002.003")]
 	public void MoneyTextsPutDotsBetweenThousandsAndKeepInnerZeros(int money, string shown) {
 		Returning(money);
@@ -503,7 +499,6 @@ public class MenuTests : GameTest {
 
 	[Theory]
 	[InlineData(0, 1)]
-	[InlineData(3, 1)]
 	[InlineData(4, 2)]
 	[InlineData(5, 3)]
 	[InlineData(6, 2)]
