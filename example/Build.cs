@@ -1,9 +1,10 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// Small helpers for the scene builders: objects with their components, parented, and sprite arrays.
+/// Small helpers for the scene builders: objects with their components, parented and placed, labels, and sprite arrays.
 /// </summary>
 public static class Build {
 
@@ -16,6 +17,19 @@ public static class Build {
 
 	public static GameObject Ui(string name, Transform parent = null, params Type[] components) {
 		return Obj(name, parent, components.Prepend(typeof(RectTransform)).ToArray());
+	}
+
+	public static GameObject UiAt(string name, GameObject parent, float x, float y, bool active, params Type[] components) {
+		GameObject go = Ui(name, parent == null ? null : parent.transform, components);
+		((RectTransform)go.transform).anchoredPosition = new Vector2(x, y);
+		go.SetActive(active);
+		return go;
+	}
+
+	public static Text Label(string name, GameObject parent, string text, float x, float y, bool active) {
+		Text label = UiAt(name, parent, x, y, active, typeof(Text)).GetComponent<Text>();
+		label.text = text;
+		return label;
 	}
 
 	public static Sprite[] Sprites(string path, int count) {

@@ -12,19 +12,13 @@ public static class MenuScene
 	static GameObject Ui(string name, GameObject parent, params Type[] c) => global::Build.Ui(name, parent.transform, c);
 	static GameObject Node(string name, GameObject parent, float x, float y, bool active = true, params Type[] c)
 	{
-		var go = global::Build.Ui(name, parent.transform, c);
-		R(go).anchoredPosition = new Vector2(x, y);
+		var go = global::Build.UiAt(name, parent, x, y, active, c);
 		var img = go.GetComponent<Image>();
 		if (img != null) img.sprite = S(name);
-		go.SetActive(active);
 		return go;
 	}
-	static Text Txt(string name, GameObject parent, string text, float x = 0, float y = 0, bool active = true)
-	{
-		var t = Node(name, parent, x, y, active, typeof(Text)).GetComponent<Text>();
-		t.text = text;
-		return t;
-	}
+	static Text Txt(string name, GameObject parent, string text, float x = 0, float y = 0, bool active = true) =>
+		global::Build.Label(name, parent, text, x, y, active);
 	static Image Img(string name, GameObject parent, string sprite, float x = 0, float y = 0, bool active = true, params Type[] more)
 	{
 		var go = Node(name, parent, x, y, active, typeof(Image));

@@ -49,19 +49,10 @@ public static class WorldScene
 		}
 		return go;
 	}
-	static GameObject Ui(string name, GameObject parent, float x, float y, bool active = true, params Type[] c)
-	{
-		var go = global::Build.Ui(name, parent?.transform, c);
-		R(go).anchoredPosition = new Vector2(x, y);
-		go.SetActive(active);
-		return go;
-	}
-	static Text Txt(string name, GameObject p, string text, float x = 0, float y = 0, bool active = true)
-	{
-		var t = Ui(name, p, x, y, active, typeof(Text)).GetComponent<Text>();
-		t.text = text;
-		return t;
-	}
+	static GameObject Ui(string name, GameObject parent, float x, float y, bool active = true, params Type[] c) =>
+		global::Build.UiAt(name, parent, x, y, active, c);
+	static Text Txt(string name, GameObject p, string text, float x = 0, float y = 0, bool active = true) =>
+		global::Build.Label(name, p, text, x, y, active);
 	// A label and its shadow: the scripts write both.
 	static Text[] Pair(string name, GameObject p, string text, float x, float y) =>
 		new[] { Txt(name + "0", p, text, x, y), Txt(name + "1", p, text, x + 2, y - 2) };
