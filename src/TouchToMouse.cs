@@ -6,12 +6,11 @@ using UnityEngine;
 public class TouchToMouse : MonoBehaviour {
 
 	void Update() {
-		// （１）スクリーン座標の位置からhitのオブジェクトを探します。
-		Ray ray = Camera.main.ScreenPointToRay( Input.mousePosition );
-
 		//（２）同時に触れたいくつかの指に接触しているかを一つずつ確認していきます
 		foreach( Touch t in Input.touches )
 		{
+			// （１）スクリーン座標の位置からhitのオブジェクトを探します。
+			Ray ray = Camera.main.ScreenPointToRay( t.position );
 			//(3)hitに衝突で接触を検知します。
 			RaycastHit hit;//検知したデータを格納する変数
 

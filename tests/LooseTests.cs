@@ -78,23 +78,29 @@ public class LooseTests : GameTest {
 	}
 
 	[Fact]
-	public void TouchToMouseSendsOnMouseDownToTheHitObjectWhenATouchBegins() {
+	public void TouchToMouseSendsOnMouseDownToTheObjectUnderEachTouchThatBegins() {
 		Host.LevelBuilder = level => {
 			GameObject cam = Build.Obj("camera", null, typeof(Camera), typeof(TouchToMouse));
 			cam.tag = "MainCamera";
-			Build.Obj("ball", null, typeof(SphereCollider), typeof(MouseDowns)).transform.position = new Vector3(0, 0, 10);
+			Build.Obj("a", null, typeof(SphereCollider), typeof(MouseDowns)).transform.position = new Vector3(0, 0, 10);
+			// b lies under the screen point (320, 360)
+			float x = -3200 * (float)System.Math.Tan(System.Math.PI / 6) / 360;
+			Build.Obj("b", null, typeof(SphereCollider), typeof(MouseDowns)).transform.position = new Vector3(x, 0, 10);
 		};
 		Host.LoadLevel(1);
-		Host.MousePosition = new Vector3(640, 360, 0);
+		// two fingers begin together, the first one on b
+		Host.MousePosition = new Vector3(320, 360, 0);
+		Host.Touch(TouchPhase.Began, 320, 360);
 		Host.Touch(TouchPhase.Began, 640, 360);
 		Host.Frame();
+		Assert.Equal(1, Get<MouseDowns>("a").count);
+		Assert.Equal(1, Get<MouseDowns>("b").count);
+		// a moving finger or one on nothing sends nothing
 		Host.Touch(TouchPhase.Moved, 640, 360, 5, 0);
-		Host.Frame();
-		Assert.Equal(1, Get<MouseDowns>("ball").count);
-		Host.MousePosition = new Vector3(0, 0, 0);
 		Host.Touch(TouchPhase.Began, 0, 0);
 		Host.Frame();
-		Assert.Equal(1, Get<MouseDowns>("ball").count);
+		Assert.Equal(1, Get<MouseDowns>("a").count);
+		Assert.Equal(1, Get<MouseDowns>("b").count);
 	}
 
 	[Fact]
