@@ -404,6 +404,7 @@ public class MissionTexts : MonoBehaviour
 		int money=PlayerPrefs.GetInt("money");
 		money+=10000;
 		PlayerPrefs.SetInt("money",money);
+		this.money.text=SetIntText(money);
 	}
 	/// <summary>
 	/// Formats with dots every three digits, e.g. 1234567 gives "1.234.567" and 45000 gives

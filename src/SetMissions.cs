@@ -54,10 +54,10 @@ public class SetMissions : MonoBehaviour {
 	}
 
 	void SetMissionAnim(){
-		int misid=PlayerPrefs.GetInt("missionid");
+		int misid=Mathf.Min(PlayerPrefs.GetInt("missionid"),56);
 		int i=0;
 		// Near the start the first eight markers animate; otherwise the nine markers from misid-5
-		// to misid+3.
+		// to misid+3, up to the last marker 59.
 		if (misid<5){
 			for (i=0;i<8;i++){
 				RectTransform objest=(RectTransform)transform.Find(string.Empty+(i));
@@ -76,9 +76,8 @@ public class SetMissions : MonoBehaviour {
 	}
 
 	void SetFocusMission(){
-		int misid=PlayerPrefs.GetInt("missionid");
-		// Assumes a marker named after missionid exists; a value with no such child makes
-		// transform.Find return null.
+		// Missions past the last marker (59) focus on it.
+		int misid=Mathf.Min(PlayerPrefs.GetInt("missionid"),59);
 		RectTransform objest=(RectTransform)transform.Find(string.Empty+misid);
 		Image image=objest.gameObject.GetComponent<Image>();
 		image.sprite=selected;

@@ -93,6 +93,7 @@ namespace UnityEngine
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 		public static int Max(int a, int b) => Math.Max(a, b);
+		public static int Min(int a, int b) => Math.Min(a, b);
 	}
 
 	public static class Random

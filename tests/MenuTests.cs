@@ -317,6 +317,29 @@ public class MenuTests : GameTest {
 		Assert.Equal(-325f, Pos(Map).x, 3);
 	}
 
+	[Theory]
+	[InlineData(57, 57)]
+	[InlineData(60, 59)]
+	public void MissionsNearOrPastTheLastMarkerFocusWithinTheMap(int mission, int current) {
+		Returning(0);
+		PlayerPrefs.SetInt("missionid", mission);
+		PlayerPrefs.SetInt("giftid", 60);
+		Menu("OpenMissionScene", 24);
+		Host.Frame();
+		Assert.Equal("menu/selected", Spr(Map + "/" + (current - 1)));
+		Assert.Equal("menu/selected", Spr(Map + "/" + current));
+		Assert.True(Get<Button>(Map + "/" + current).enabled);
+		Assert.False(Get<Animator>(Map + "/50").enabled);
+		Assert.True(Get<Animator>(Map + "/51").enabled);
+		Assert.True(Get<Animator>(Map + "/59").enabled);
+		Host.Frames(90);
+		Assert.True(On(Map + "/" + current + "/arrow"));
+		Send("MissionScene/PackController", "OpenPlayCvs");
+		Host.Frames(16);
+		Assert.True(On("MissionScene/play"));
+		Assert.Equal("Level " + (mission + 1), Txt("MissionScene/play/level"));
+	}
+
 	[Fact]
 	public void J10_PlayScreenShowsTheMissionSellsNitroAndLoadsTheWorld() {
 		List<int> levels = Record();
@@ -554,6 +577,7 @@ public class MenuTests : GameTest {
 		Assert.Equal(20000, Pref("money"));
 		Assert.Equal(13, Pref("giftid"));
 		Assert.True(On("MissionScene/play/congrats"));
+		Assert.Equal("20.000", Txt("MissionScene/play/money"));
 		Send("MissionScene/PackController", "OpenDefaults");
 		Host.Frames(40);
 		Assert.Equal(20000, Pref("money"));
