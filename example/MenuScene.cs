@@ -51,7 +51,6 @@ public static class MenuScene
 
 	public static void Build()
 	{
-		int crfsel = PlayerPrefs.GetInt("crfselid");
 
 		var liness = new GameObject("liness");
 		Host.RegisterPrefab("gifts/liness", liness);
@@ -75,16 +74,16 @@ public static class MenuScene
 		hm.menucam = menucam.GetComponent<Camera>();
 		hm.hangarcam = hangarcam.GetComponent<Camera>();
 
-		// turntable with the eight crafts, the selected one shown
+		// turntable with the eight crafts at its centre, all hidden: CraftTurn shows the selected one
 		var crafts = global::Build.Obj("Crafts", null, typeof(CraftTurn));
-		crafts.transform.localPosition = new Vector3(-4f, -6f, -32f);
-		crafts.transform.localEulerAngles = new Vector3(0f, 55f, 0f);
 		for (int i = 0; i < 8; i++)
 		{
 			var c = global::Build.Obj("craft" + i, crafts.transform);
 			global::Build.Obj("model", c.transform);
-			c.SetActive(i == crfsel);
+			c.SetActive(false);
 		}
+		crafts.transform.localPosition = new Vector3(-4f, -6f, -32f);
+		crafts.transform.localEulerAngles = new Vector3(0f, 55f, 0f);
 		var turn = crafts.GetComponent<CraftTurn>();
 		hm.crafts = crafts.transform;
 
@@ -93,8 +92,8 @@ public static class MenuScene
 		hm.maincanvas = R(main);
 		hm.levelid = Txt("level", main, "1", -520, 300);
 		hm.mymoney = Txt("money", main, "0", 520, 300);
-		var larrow = Btn("leftarrow", main, -400, 0, crfsel > 0);
-		var rarrow = Btn("rightarrow", main, 400, 0, crfsel < 7);
+		var larrow = Btn("leftarrow", main, -400, 0);
+		var rarrow = Btn("rightarrow", main, 400, 0);
 		var aa = main.GetComponent<ArrowActives>();
 		aa.leftarrow = larrow;
 		aa.rightarrow = rarrow;
@@ -122,7 +121,6 @@ public static class MenuScene
 		string[] hb = { "left", "right", "back", "falcons", "predators", "titans" };
 		float[] hx = { -400, 400, -560, -200, 0, 200 }, hy = { 0, 0, 300, 300, 300, 300 };
 		for (int i = 0; i < hb.Length; i++) Btn(hb[i], hangar, hx[i], hy[i]);
-		// the bars first, so their Start (SetPower resets to craft 0) runs before SetProperties.Start
 		var power = Ui("power", hangar, typeof(SetPower));
 		var pw = power.GetComponent<SetPower>();
 		var ps = Segs(power);

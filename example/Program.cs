@@ -77,7 +77,7 @@ public static class Program {
 			else if (c is Image img && img.enabled) s += " sprite=" + (img.sprite == null ? "none" : img.sprite.name) + (img.fillAmount < 1 ? " fill=" + img.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "");
 			else if (c is Button b) s += b.enabled ? " button=on" : " button=off";
 			else if (c is Animator a && a.state != null) s += " anim=" + a.state;
-			else if (c is AudioSource au && au.isPlaying) s += " sound=playing";
+			else if (c is AudioSource au && au.isPlaying) s += " sound=playing volume=" + au.volume.ToString("0.00", CultureInfo.InvariantCulture);
 		}
 		return s;
 	}

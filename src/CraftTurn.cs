@@ -31,8 +31,7 @@ public class CraftTurn : MonoBehaviour {
 	}
 
 	public void SetReBuy() {
-		int rebuyid = PlayerPrefs.GetInt("crfselid");
-		props.SendMessage("TakeId", rebuyid);
+		props.SendMessage("TakeId", craftid);
 		
 	}
 
@@ -40,6 +39,7 @@ public class CraftTurn : MonoBehaviour {
 		selectedid = PlayerPrefs.GetInt("crfselid");
 		craftid = selectedid;
 		transform.FindChild("craft"+selectedid).gameObject.SetActive(true);
+		maincanvas.SendMessage("SetArrowActives", craftid);
 	}
 
 	public void SetNonSelect() {
@@ -49,7 +49,7 @@ public class CraftTurn : MonoBehaviour {
 			craftid = selectedid;
 			transform.FindChild("craft"+craftid).gameObject.SetActive(true);
 		}
-
+		maincanvas.SendMessage("SetArrowActives", craftid);
 	}
 	
 

@@ -11,7 +11,7 @@ public class SetPower : MonoBehaviour {
     public UnityEngine.UI.Image middle;
     public UnityEngine.UI.Image right;
 
-    void Start()
+    void Awake()
     {
         SetItems(0);
     }

@@ -12,7 +12,7 @@ public class SetProperties : MonoBehaviour {
     public UnityEngine.UI.Image logo;
     public RectTransform paybuy;
 
-    void Start()
+    void Awake()
     {
         int cid=PlayerPrefs.GetInt("crfselid");
 

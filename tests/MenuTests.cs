@@ -122,6 +122,7 @@ public class MenuTests : GameTest {
 		Assert.Equal("menu/onoff1", Spr("Options/music"));
 		Assert.Equal(1, Pref("msc"));
 		Assert.Equal(0f, Sound("music").volume);
+		Assert.EndsWith("sound=playing volume=0.00", Program.Shows(At("HeadManager/music")));
 		Send("Options", "SetSfx");
 		Assert.Equal("menu/onoff1", Spr("Options/sfx"));
 		Assert.Equal(1, Pref("sfx"));
@@ -155,14 +156,17 @@ public class MenuTests : GameTest {
 		Assert.True(On("Crafts/craft0"));
 		Assert.False(On("MainCanvas/leftarrow"));
 		Assert.True(On("MainCanvas/rightarrow"));
+		// the hangar opens with the card of the craft on the turntable
+		Times(3, "Crafts", "GoRight");
 		Open("OpenSelectScene", 16);
 		Host.Frame();
 		Assert.True(On("HangarCanvas"));
 		Assert.True(On("HangarCamera"));
 		Assert.False(On("MenuCamera"));
-		Assert.Equal("SKY FIRE", Txt("HangarCanvas/props/name0"));
-		Assert.Equal("0", Txt("HangarCanvas/props/price1"));
-		Assert.Equal("menu/paybuy2", Spr("HangarCanvas/paybuy/buy"));
+		Assert.True(On("Crafts/craft3"));
+		Assert.Equal("SKY TIGER", Txt("HangarCanvas/props/name0"));
+		Assert.Equal("40.000", Txt("HangarCanvas/props/price1"));
+		Assert.Equal("menu/paybuy0", Spr("HangarCanvas/paybuy/buy"));
 		Assert.False(On("HangarCanvas/props/power/right"));
 		Send("Crafts", "SetPredators");
 		Assert.True(On("Crafts/craft4"));
@@ -186,7 +190,10 @@ public class MenuTests : GameTest {
 		Assert.True(On("MainCanvas"));
 		Assert.True(On("Crafts/craft0"));
 		Assert.False(On("Crafts/craft5"));
+		Assert.False(On("MainCanvas/leftarrow"));
+		Assert.True(On("MainCanvas/rightarrow"));
 		Assert.Equal(new Vector3(-4, -6, -32), At("Crafts").transform.localPosition);
+		Assert.Equal(Vector3.zero, At("Crafts/craft0").transform.localPosition);
 	}
 
 	[Fact]
