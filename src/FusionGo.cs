@@ -10,7 +10,7 @@ public class FusionGo : MonoBehaviour {
 		RaycastHit hit;
 		// The forward ray hits traps up to 400 ahead, since one frame's move can pass a trap
 		// without a trigger.
-		if (Physics.Raycast(transform.position , Vector3.forward, out hit, 400)) {
+		if (Physics.Raycast(transform.position , transform.forward, out hit, 400)) {
 			if (hit.transform.tag.Equals("trap")){
 				Camera.main.SendMessage("ShootTrap");
 				GameObject exgift=(GameObject)Instantiate(Resources.Load("gifts/fireng"));

@@ -135,13 +135,14 @@ public class FlightTests : GameTest {
 	}
 
 	[Fact]
-	public void AShotClearsTheTrapAheadAndLeavesAFireThatGoesAway() {
+	public void AShotClearsTheTrapAheadOnATurnedSideOnceAndLeavesAFireThatGoesAway() {
 		Load(mission: 3, frames: 202);
+		Send(Rig, "Rotate1");
+		Vector3 ahead = At(Rig).transform.forward * 150;
 		GameObject trap = At("Walley/sector0/trap");
-		trap.transform.position = CraftAt + new Vector3(0, 0, 150);
 		Send(Pack + "/gameright/fire", "Click");
-		// the first frame's ray meets the craft, which has flown on ahead of its shots
-		Host.Frames(2);
+		trap.transform.position = CraftAt + ahead;
+		Host.Frame();
 		Assert.False(trap.activeSelf);
 		GameObject fire = Host.Roots.Find(r => r.name == "fireng(Clone)");
 		Assert.Equal(trap.transform.position, fire.transform.position);
@@ -153,6 +154,13 @@ public class FlightTests : GameTest {
 		Assert.True(fire != null);
 		Host.Frame();
 		Assert.True(fire == null);
+		// a trap just above the shots' path, off their rays: both shots meet it in one frame, and it counts once
+		GameObject high = At("Walley/sector1/trap");
+		Send(Pack + "/gameright/fire", "Click");
+		high.transform.position = CraftAt + ahead + Vector3.up * 10;
+		Host.Frames(9);
+		Assert.False(high.activeSelf);
+		Assert.Equal("2 / 10", Txt(Pack + "/gameleft/mission/mistext0"));
 	}
 
 	[Fact]
