@@ -27,12 +27,11 @@ public class SetGiftBars : MonoBehaviour {
 
 	public void SetShieldBar(){
 		bars[0].gameObject.SetActive(true);
-		// Records which bar type fills slot barcnt, so SetBarPos and SetBarResult can map a slot
-		// back to its bar.
+		// Records which bar type fills slot barcnt, so SetBarPos can place its bar.
 		barids[barcnt]=0;
 		SetBarPos();
-		// The energy child gets its slot index, which later comes back as typid in SetBarResult.
-		bars[0].transform.Find("energy").transform.SendMessage("SetDefaults", barcnt);
+		// The energy child gets its bar type, which later comes back as typid in SetBarResult.
+		bars[0].transform.Find("energy").transform.SendMessage("SetDefaults", 0);
 		barcnt++;
 	}
 
@@ -40,7 +39,7 @@ public class SetGiftBars : MonoBehaviour {
 		bars[1].gameObject.SetActive(true);
 		barids[barcnt]=1;
 		SetBarPos();
-		bars[1].transform.Find("energy").transform.SendMessage("SetDefaults", barcnt);
+		bars[1].transform.Find("energy").transform.SendMessage("SetDefaults", 1);
 		barcnt++;
 	}
 
@@ -48,7 +47,7 @@ public class SetGiftBars : MonoBehaviour {
 		bars[2].gameObject.SetActive(true);
 		barids[barcnt]=2;
 		SetBarPos();
-		bars[2].transform.Find("energy").transform.SendMessage("SetDefaults", barcnt);
+		bars[2].transform.Find("energy").transform.SendMessage("SetDefaults", 2);
 		barcnt++;
 	}
 
@@ -56,7 +55,7 @@ public class SetGiftBars : MonoBehaviour {
 		bars[3].gameObject.SetActive(true);
 		barids[barcnt]=3;
 		SetBarPos();
-		bars[3].transform.Find("energy").transform.SendMessage("SetDefaults", barcnt);
+		bars[3].transform.Find("energy").transform.SendMessage("SetDefaults", 3);
 		barcnt++;
 	}
 
@@ -76,16 +75,15 @@ public class SetGiftBars : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// typid is a slot index, not a bar type; the camera or its root is told which power ended.
+	/// typid is the bar type that ended; the camera or its root is told which power ended.
 	/// </summary>
 	public void SetBarResult(int typid){
 		barcnt--;
-		bars[barids[typid]].gameObject.SetActive(false);
-		if (barids[typid]==0) Camera.main.SendMessage("NotShibox");
-		else if (barids[typid]==2) Camera.main.SendMessage("NotGx2");
-		else if (barids[typid]==3) Camera.main.transform.root.SendMessage("NotDx2");
-		else if (barids[typid]==1) Camera.main.transform.root.SendMessage("NotNitro");
-		barids[typid]=0;
+		bars[typid].gameObject.SetActive(false);
+		if (typid==0) Camera.main.SendMessage("NotShibox");
+		else if (typid==2) Camera.main.SendMessage("NotGx2");
+		else if (typid==3) Camera.main.transform.root.SendMessage("NotDx2");
+		else if (typid==1) Camera.main.transform.root.SendMessage("NotNitro");
 	}
 
 }

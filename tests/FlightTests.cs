@@ -191,6 +191,18 @@ public class FlightTests : GameTest {
 		Host.Frames(20);
 		Assert.Equal(1 - 0.005f * 25, Get<Image>(Bars + "/nitrobar/energy").fillAmount, 3);
 		Assert.Equal(1 - 0.0025f * 27, Get<Image>(Bars + "/shieldbar/energy").fillAmount, 3);
+		// each bar ends itself, whichever slot a later bar was given: the dx2 comes while the shield still shows
+		Load(frames: 65);
+		At("GameCanvas/loading").SetActive(false);
+		Pick("Walley/sector0/nitrobox");
+		Pick("Walley/sector1/shibox");
+		for (int f = 0; f < 600 && At(Bars + "/nitrobar").activeSelf; f++) Host.Frame();
+		Pick("Walley/sector1/dx2box");
+		for (int f = 0; f < 600 && At(Bars + "/shieldbar").activeSelf; f++) Host.Frame();
+		Assert.False(At(Bars + "/shieldbar").activeSelf);
+		Assert.True(At(Bars + "/dx2bar").activeSelf);
+		for (int f = 0; f < 600 && At(Bars + "/dx2bar").activeSelf; f++) Host.Frame();
+		Assert.False(At(Bars + "/dx2bar").activeSelf);
 	}
 
 	[Fact]
