@@ -274,7 +274,8 @@ public static class WorldScene
 	}
 
 	// "Walley": an octagon course of waypoints (the first of each side tagged rotateN, N x 45 the heading to it;
-	// the last "lastway", back at the start), one sector per side, and the four stones of waypoints 14, 15, 57, 58.
+	// the last "lastway", back at the start), one sector per side, and the four stones of waypoints 14, 15, 57, 58, each
+	// hanging just above a side lane, where it falls on a craft on that lane.
 	static Transform Course(int level)
 	{
 		var walley = Obj("Walley", null, Vector3.zero, null, 0, typeof(SetSectors));
@@ -291,7 +292,7 @@ public static class WorldScene
 				Obj("way" + n, walley, p, j == 0 ? "rotate" + k : n == Sides * PerSide - 1 ? "lastway" : null);
 				int s = Array.IndexOf(stoneAt, n);
 				if (s < 0) continue;
-				var st = Obj("stone" + s, walley, p + q * Vector3.right * (s % 2 == 0 ? 160 : -160) + Vector3.up * 80, null, 20,
+				var st = Obj("stone" + s, walley, p + q * Vector3.right * (s % 2 == 0 ? -Lane : Lane) + Vector3.up * 24, null, 20,
 					typeof(Rigidbody), typeof(FallingStone));
 				st.GetComponent<SphereCollider>().isTrigger = false;
 				st.GetComponent<Rigidbody>().useGravity = false;

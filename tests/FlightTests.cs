@@ -92,7 +92,7 @@ public class FlightTests : GameTest {
 			// after "lastway" the sectors are switched on again
 			if (n == 70) Assert.True(At("Walley/sector0/coin0").activeSelf);
 		}
-		Assert.True(stone.transform.position.y < 78);
+		Assert.True(stone.transform.position.y < 22);
 		Host.Frame();
 		Assert.Equal(0f, rig.eulerAngles.y, 1);
 		Assert.Equal(520f / 60, rig.position.z - At("Walley/way71").transform.position.z, 1);

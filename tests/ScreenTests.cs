@@ -407,6 +407,27 @@ public class ScreenTests : GameTest {
 	}
 
 	[Fact]
+	public void AStoneFallingOnTheCraftsLaneIsTheCrashingHitAndTheVideoContinueHidesIt() {
+		Fly();
+		Hit();
+		// on the left lane, the rig put on each waypoint up to 13, from where it flies to the stone of waypoint 14
+		At(Craft).transform.localPosition = new Vector3(-56, 0, 0);
+		Transform rig = At("AllController").transform;
+		for (int n = 0; n <= 13; n++) {
+			rig.position = At("Walley/way" + n).transform.position;
+			Host.Frame();
+		}
+		GameObject stone = At("Walley/stone0");
+		for (int f = 0; f < 60 && At("Detonator(Clone)") == null; f++) Host.Frame();
+		Assert.NotNull(At("Detonator(Clone)"));
+		Assert.True(stone.GetComponent<Rigidbody>().useGravity);
+		Host.Frames(170);
+		Press("continuepack/Continue/video", 16);
+		Assert.False(stone.activeSelf);
+		Assert.True(On(Craft));
+	}
+
+	[Fact]
 	public void PausedSecondsAreLeftOutOfTimeMissions() {
 		const string Time = G + "gamepack/gameup/timeack/time0";
 		Fly(2);
