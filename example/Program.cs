@@ -44,7 +44,10 @@ public static class Program {
 		case "key": Host.HoldKey(w[1], w.Length > 2 ? int.Parse(w[2]) : 1); break;
 		case "show":
 			if (w.Length > 1) { GameObject go = Find(w[1]); if (go != null) Show(go.transform, 0); }
-			else foreach (GameObject root in Host.Roots) Show(root.transform, 0);
+			else {
+				foreach (GameObject root in Host.Roots) Show(root.transform, 0);
+				if (Host.Label != null) Console.WriteLine("GUI label \"" + Host.Label + "\"");
+			}
 			break;
 		case "prefs": foreach (var kv in Host.Prefs.OrderBy(k => k.Key)) Console.WriteLine(kv.Key + " = " + kv.Value); break;
 		default: Console.WriteLine("unknown command " + w[0]); break;

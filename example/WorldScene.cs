@@ -100,7 +100,7 @@ public static class WorldScene
 		var all = Obj("AllController", null, Vector3.zero, null, 0, typeof(AllController));
 		var ac = all.GetComponent<AllController>();
 		ac.expoo = expoo;
-		var cam = Obj("Main Camera", all, new Vector3(0, 16, -80), "MainCamera", 0, typeof(Camera), typeof(PacksConversations),
+		var cam = Obj("Main Camera", all, new Vector3(0, 0, -80), "MainCamera", 0, typeof(Camera), typeof(PacksConversations),
 			typeof(Animator), typeof(Vibration), typeof(TargetCamera), typeof(FPS));
 		cam.GetComponent<FPS>().textStyle = new GUIStyle();
 		var pc = cam.GetComponent<PacksConversations>();

@@ -170,6 +170,7 @@ public class CraftMoves : MonoBehaviour {
 			
 			crypos=distay;
 			lastdisy=verdistance;
+			Camera.main.SendMessage("SetVerHeight",verdistance);
 			touchid=2;
 			// Starting a jump also sends the craft back to horizontal centre.
 			SendMessage("SetReRotate");
@@ -188,6 +189,7 @@ public class CraftMoves : MonoBehaviour {
 		if (Mathf.Abs(pc.y)>1) {
 			reverx=transform.localPosition.y;
 			reverid=1;
+			Camera.main.SendMessage("SetVerHeight",-reverx);
 			crypos=0;
 		} 
 	}

@@ -147,9 +147,9 @@ namespace UnityEngine
 				for (int j = i + 1; j < live.Count; j++)
 				{
 					SphereCollider a = live[i].c, b = live[j].c;
+					if (ReferenceEquals(live[i].root, live[j].root) || Vector3.Distance(live[i].at, live[j].at) > live[i].r + live[j].r) continue;
 					// an earlier callback of this step may have switched one of the pair off
 					if (!a.enabled || !b.enabled || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) continue;
-					if (ReferenceEquals(live[i].root, live[j].root) || Vector3.Distance(live[i].at, live[j].at) > live[i].r + live[j].r) continue;
 					now.Add((a, b));
 					if (contacts.Contains((a, b))) continue;
 					SendAll(a.gameObject, "OnTriggerEnter", b);

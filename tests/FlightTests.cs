@@ -225,17 +225,28 @@ public class FlightTests : GameTest {
 	}
 
 	[Fact]
-	public void TheCameraShakesOnAHitEasesToItsTargetHeightAndShowsTheFps() {
-		Load();
-		Assert.Equal("0", Host.Label);
+	public void TheCameraShakesOnAHitFollowsAJumpAndItsReturnAndShowsTheFps() {
+		Load(frames: 202);
 		Hit();
 		Assert.Equal("vibra", Get<Animator>(Cam).state);
-		Send(Cam, "SetVerHeight", 16f);
-		Host.Frames(100);
-		Assert.Equal(31f, At(Cam).transform.localPosition.y, 0);
-		Assert.Equal("62", Host.Label);
-		Host.Frames(30);
-		Assert.Equal("61", Host.Label);
+		// a swipe up on the stick jumps the craft; the camera eases up with it, to its 40 limit
+		Transform cam = At(Cam).transform;
+		for (int i = 0; i < 6; i++) { Host.Touch(TouchPhase.Moved, 200, 100, 0, 10); Host.Frame(); }
+		Host.Frames(24);
+		Assert.Equal(48f, At(Craft).transform.localPosition.y, 0);
+		Assert.InRange(cam.localPosition.y, 40f, 42f);
+		// the finger lifts: the craft comes back, and the camera drops by the same height, a little past its start as its limit cut the rise
+		Host.Touch(TouchPhase.Ended, 200, 100);
+		Host.Frames(120);
+		Assert.InRange(At(Craft).transform.localPosition.y, 0f, 1f);
+		Assert.InRange(cam.localPosition.y, -8f, 0f);
+		Assert.Equal("60", Host.Label);
+		var shown = new System.IO.StringWriter();
+		System.IO.TextWriter stdout = System.Console.Out;
+		System.Console.SetOut(shown);
+		Program.Command(new[] { "show" });
+		System.Console.SetOut(stdout);
+		Assert.Contains("GUI label \"60\"", shown.ToString());
 	}
 
 	[Fact]
