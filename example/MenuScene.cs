@@ -186,7 +186,9 @@ public static class MenuScene
 				bars[b] = R(bar.gameObject);
 			}
 			var take = R(Btn("take", item, 110, -16));
-			var prices = new[] { Txt("price0", item, "10.000", 110, -48), Txt("price1", item, "10.000", 480, 0) };
+			// the script removes only the first price: its shadow is the first's child
+			var price = Txt("price0", item, "10.000", 110, -48);
+			var prices = new[] { price, Txt("price1", price.gameObject, "10.000", 2, -2) };
 			var filing = item.GetComponent<AudioSource>();
 			switch (k)
 			{

@@ -205,7 +205,9 @@ public static class WorldScene
 		fc.manager = cvs.transform;
 		fc.pack = R(coni);
 		fc.imge = Img("circle", cont);
-		fc.nums = Pair("num", cont, "5", 0, 0);
+		// FillCircle hides only the first number: its shadow is the first's child
+		var num = Txt("num0", cont, "5");
+		fc.nums = new[] { num, Txt("num1", num.gameObject, "5", 2, -2) };
 		Btn("video", cont, 0, -180, true, fc, "FullInStop");
 		Btn("skip", coni, 0, -300, true, gm, "GetSkip");
 		gm.conipack = R(coni);

@@ -439,7 +439,7 @@ public class MenuTests : GameTest {
 		for (int i = 0; i < 3; i++) {
 			Assert.Equal(new Vector2(110 + 95 * i, -16), Pos(p + "/take"));
 			Assert.Equal(shown[i], Txt(p + "/price0"));
-			Assert.Equal(shown[i], Txt(p + "/price1"));
+			Assert.Equal(shown[i], Txt(p + "/price0/price1"));
 			Send(p, buy);
 			money -= prices[i];
 			Assert.Equal(money, Pref("money"));
@@ -459,6 +459,7 @@ public class MenuTests : GameTest {
 		Assert.Equal(4, Pref(key));
 		Assert.Null(At(p + "/take"));
 		Assert.Null(At(p + "/price0"));
+		Assert.DoesNotContain(At(p).transform.Cast<Transform>(), t => t.GetComponent<Text>() != null);
 		// the next visit shows four full bars and no button
 		Menu("OpenShop", 18);
 		for (int b = 0; b < 4; b++) Assert.Equal(1f, Get<Image>(p + "/bar" + b).fillAmount);

@@ -128,7 +128,7 @@ public class ScreenTests : GameTest {
 			Assert.Equal("continue", Anim(G + "gamepack/" + p));
 		Image ring = Get<Image>(G + "continuepack/Continue/circle");
 		float fill = ring.fillAmount;
-		Assert.Equal("5", Txt(G + "continuepack/Continue/num1"));
+		Assert.Equal("5", Get<FillCircle>(G + "continuepack/Continue").nums[1].text);
 		Host.Frames(10);
 		Assert.Equal(fill - 0.032f, ring.fillAmount, 4);
 		Host.Frames(20);
@@ -139,6 +139,7 @@ public class ScreenTests : GameTest {
 		Host.Frames(10);
 		Assert.Equal("filled", Anim(G + "continuepack"));
 		Assert.False(On(G + "continuepack/Continue/num0"));
+		Assert.False(Get<FillCircle>(G + "continuepack/Continue").nums[1].gameObject.activeInHierarchy);
 		Assert.False(On(G + "failpack"));
 		Host.Frames(16);
 		Assert.False(On(G + "continuepack"));
