@@ -165,11 +165,13 @@ namespace UnityEngine
 			catch (Exception e) { Debug.LogError(e); return false; }
 		}
 
-		internal static void Wake(GameObject go)
+		// reenabled: the object was inactive; its Animators start again from their default state
+		internal static void Wake(GameObject go, bool reenabled = false)
 		{
 			if (!go.activeInHierarchy) return;
+			if (reenabled) foreach (Animator a in go.components.OfType<Animator>()) a.state = null;
 			WakeOwn(go);
-			foreach (Transform child in go.transform) Wake(child.gameObject);
+			foreach (Transform child in go.transform) Wake(child.gameObject, reenabled);
 		}
 
 		static void WakeOwn(GameObject go)

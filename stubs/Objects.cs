@@ -56,8 +56,9 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
+			bool was = activeInHierarchy;
 			activeSelf = value;
-			if (value && !Host.building && InScene && activeInHierarchy) Host.Wake(this);
+			if (value && !Host.building && InScene && activeInHierarchy) Host.Wake(this, !was);
 		}
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));

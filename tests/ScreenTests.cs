@@ -383,6 +383,9 @@ public class ScreenTests : GameTest {
 		Assert.Equal(1, Shown("AdColony video shown in zone YOUR_ADCOLONY_ZONE_ID"));
 		Host.Frames(16);
 		Assert.False(On(G + "continuepack"));
+		// the HUD panels are enabled again, their Animators back at the default state
+		foreach (string p in new[] { "gameup", "gamedown", "gameleft", "gameright" })
+			Assert.Null(Anim(G + "gamepack/" + p));
 		Assert.True(On(Craft));
 		Assert.True(Get<SphereCollider>(Craft).enabled);
 		Assert.Equal("world/power0", Spr(G + "gamepack/gamedown/power"));
