@@ -32,6 +32,12 @@ public static class Build {
 		return label;
 	}
 
+	// A label and its shadow as the label's child, for a script that shows or hides only the first of the pair.
+	public static Text[] LabelAndShadow(string name, GameObject parent, string text, float x, float y) {
+		Text label = Label(name + "0", parent, text, x, y, true);
+		return new[] { label, Label(name + "1", label.gameObject, text, 2, -2, true) };
+	}
+
 	public static Sprite[] Sprites(string path, int count) {
 		Sprite[] sprites = new Sprite[count];
 		for (int i = 0; i < count; i++) sprites[i] = Resources.Load<Sprite>(path + i);

@@ -51,7 +51,6 @@ public static class MenuScene
 
 	public static void Build()
 	{
-
 		var liness = new GameObject("liness");
 		Host.RegisterPrefab("gifts/liness", liness);
 
@@ -186,9 +185,7 @@ public static class MenuScene
 				bars[b] = R(bar.gameObject);
 			}
 			var take = R(Btn("take", item, 110, -16));
-			// the script removes only the first price: its shadow is the first's child
-			var price = Txt("price0", item, "10.000", 110, -48);
-			var prices = new[] { price, Txt("price1", price.gameObject, "10.000", 2, -2) };
+			var prices = global::Build.LabelAndShadow("price", item, "10.000", 110, -48);
 			var filing = item.GetComponent<AudioSource>();
 			switch (k)
 			{

@@ -205,9 +205,7 @@ public static class WorldScene
 		fc.manager = cvs.transform;
 		fc.pack = R(coni);
 		fc.imge = Img("circle", cont);
-		// FillCircle hides only the first number: its shadow is the first's child
-		var num = Txt("num0", cont, "5");
-		fc.nums = new[] { num, Txt("num1", num.gameObject, "5", 2, -2) };
+		fc.nums = global::Build.LabelAndShadow("num", cont, "5", 0, 0);
 		Btn("video", cont, 0, -180, true, fc, "FullInStop");
 		Btn("skip", coni, 0, -300, true, gm, "GetSkip");
 		gm.conipack = R(coni);

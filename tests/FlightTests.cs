@@ -194,14 +194,15 @@ public class FlightTests : GameTest {
 		// each bar ends itself, whichever slot a later bar was given: the dx2 comes while the shield still shows
 		Load(frames: 65);
 		At("GameCanvas/loading").SetActive(false);
+		void RunOut(string bar) { for (int f = 0; f < 600 && At(Bars + "/" + bar).activeSelf; f++) Host.Frame(); }
 		Pick("Walley/sector0/nitrobox");
 		Pick("Walley/sector1/shibox");
-		for (int f = 0; f < 600 && At(Bars + "/nitrobar").activeSelf; f++) Host.Frame();
+		RunOut("nitrobar");
 		Pick("Walley/sector1/dx2box");
-		for (int f = 0; f < 600 && At(Bars + "/shieldbar").activeSelf; f++) Host.Frame();
+		RunOut("shieldbar");
 		Assert.False(At(Bars + "/shieldbar").activeSelf);
 		Assert.True(At(Bars + "/dx2bar").activeSelf);
-		for (int f = 0; f < 600 && At(Bars + "/dx2bar").activeSelf; f++) Host.Frame();
+		RunOut("dx2bar");
 		Assert.False(At(Bars + "/dx2bar").activeSelf);
 	}
 
