@@ -163,8 +163,10 @@ public class CompletePackManager : MonoBehaviour
 				this.coincurrent += this.coincounter;
 				this.coins.text = "" + this.coincurrent;
 			}
-			else if(this.coincurrent < this.coinfinal)
+			else if(this.coincurrent <= this.coinfinal)
 			{
+				// Also reached in the first frame when the first step already meets the total (0 to 2
+				// coins), so the bar is filled once, by this rule, whatever the coin count.
 				this.coincurrent = this.coinfinal;
 				this.coins.text = "" + this.coincurrent;
 				this.counterstate = 3;
@@ -193,24 +195,6 @@ public class CompletePackManager : MonoBehaviour
 					
 					this.prestige.SendMessage ("FillInBar", presec);
 				}
-			}
-
-			// When the step size is at least the total, the counting branch is skipped, so this
-			// finishes the coin count and fills the bar in one frame.
-			if(this.coincounter >= this.coinfinal)
-			{
-				int presec = (((PlayerPrefs.GetInt("missionid") + 1) * 4) % 10) + UnityEngine.Random.Range(4, 16);
-				if (presec > 16)
-					presec = 16;
-				else if (presec < 8)
-					presec = 8;
-				
-				this.prestige.SendMessage("FillInBar",presec);
-				this.coincurrent = this.coinfinal;
-				this.coins.text = "" + this.coincurrent;
-				this.counterstate = 3;
-				this.managetype = 3;
-				this.timemanage = 0;
 			}
 		}
 	}

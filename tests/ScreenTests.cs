@@ -293,8 +293,9 @@ public class ScreenTests : GameTest {
 		Assert.False(AdMob.isInterstitalReady());
 		Host.Frames(32);
 		Assert.True(AdMob.isInterstitalReady());
-		// no prestige: the ad comes 96 frames after the next button, AdmobWait enables the buttons and leaves
-		Host.Frames(223);
+		// no prestige: the ad comes 96 frames after the next button shows, AdmobWait enables the buttons and leaves
+		for (int i = 0; i < 400 && !On(G + "comppack/next"); i++) Host.Frame();
+		Host.Frames(94);
 		Assert.False(Enabled(G + "comppack/next"));
 		Host.Frame();
 		Assert.Equal(1, Shown("AdMob interstitial shown"));
@@ -330,6 +331,23 @@ public class ScreenTests : GameTest {
 			Assert.Equal(flight[id][1], "textures/mimage/" + kind);
 			Assert.Equal(flight[id][1], Spr("MissionScene/play/picture"));
 			Assert.Equal(flight[id][0], Regex.Match(goal, @"\d[\d.]*").Value.Replace(".", ""));
+		}
+	}
+
+	[Fact]
+	public void WithNoneOrOneCoinTheCompleteScreenFillsPrestigeOnceByItsMissionsRule() {
+		foreach (int coins in new[] { 0, 1 }) {
+			PlayerPrefs.SetInt("pregrate", 0);
+			Fly(2);
+			Host.Frames(70);
+			if (coins == 1) Bring("Walley/sector0/coin0");
+			Assert.Equal("" + coins, Txt(G + "gamepack/gameup/coin0"));
+			// what the time mission does at its 60 seconds
+			Send("AllController", "MissionCompleted");
+			Host.Frames(550);
+			Assert.True(On(G + "comppack/next") && Enabled(G + "comppack/next"));
+			// mission index 2 is one of the first four: 26 to 31, once, and nothing more with the bonus count
+			Assert.InRange(PlayerPrefs.GetInt("pregrate"), 26, 31);
 		}
 	}
 
