@@ -6,6 +6,8 @@ public class CoinTurning : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		// Each coin starts at its own angle.
+		rnd = Random.Range (0, 360);
 		transform.eulerAngles += new Vector3 (0, rnd, 0);
 	}
 	

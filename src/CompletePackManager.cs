@@ -127,13 +127,13 @@ public class CompletePackManager : MonoBehaviour
 		if (this.counterstate == 1)
 		{
 			// Steps by scrcounter until the next step would reach the final score, then jumps to
-			// it.
+			// it; a score of 0 gets there in the first frame.
 			if(this.scrcurrent + this.scrcounter < this.scrfinal)
 			{
 				this.scrcurrent += this.scrcounter;
 				this.score.text = "" + this.scrcurrent;
 			}
-			else if(this.scrcurrent < this.scrfinal)
+			else if(this.scrcurrent <= this.scrfinal)
 			{
 				this.scrcurrent = this.scrfinal;
 				// The final score is shown as thousands with three zero-padded decimals: 12345

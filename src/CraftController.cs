@@ -45,6 +45,11 @@ public class CraftController : MonoBehaviour {
                 SendFusion();
             }
         }
+        // TakedShield's collider comes back after its 256 frames.
+        if(colltime>0 && --colltime==0)
+        {
+            collider.enabled=true;
+        }
     }
     
     void OnTriggerEnter(Collider other)

@@ -83,7 +83,7 @@ public class FailedPackManager : MonoBehaviour {
 			if (scrcurrent+scrcounter<scrfinal) {
 				scrcurrent+=scrcounter;
 				score.text=string.Empty+scrcurrent;
-			}else if (scrcurrent<scrfinal) {
+			}else if (scrcurrent<=scrfinal) {
 				scrcurrent=scrfinal;
 				score.text=string.Empty+scrcurrent/1000;
 				if (scrcurrent%1000<10) {

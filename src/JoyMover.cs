@@ -181,9 +181,9 @@ public class JoyMover : MonoBehaviour {
 							fireId = 0;
 						}
 					} else {
-						// Releasing a stick finger keeps x locked at 0 but recentres y, so y must
-						// pass through 0 again before it can lock.
-						xstate = 0;
+						// Releasing a stick finger recentres both axes, so each must come back to 0
+						// before it can lock again.
+						xstate = -1;
 						ystate = -1;
 					}
 					preId1 = 0;
@@ -314,7 +314,7 @@ public class JoyMover : MonoBehaviour {
 							fireId = 0;
 						}
 					} else {
-						xstate = 0;
+						xstate = -1;
 						ystate = -1;
 					}
 					preId2 = 0;
@@ -332,7 +332,7 @@ public class JoyMover : MonoBehaviour {
 							fireId = 0;
 						}
 					} else {
-						xstate = 0;
+						xstate = -1;
 						ystate = -1;
 					}
 					// When finger 0 lifts, Unity renumbers the remaining touch to index 0, so its
@@ -468,6 +468,10 @@ public class JoyMover : MonoBehaviour {
 	}
 
 	public void SetGoon() {
+		// A finger lifted while the game stood still was never seen to end: what it held is
+		// released, and every finger starts afresh.
+		SetCanceledFinger(0);
+		preId1 = preId2 = 0;
 		countdown.gameObject.SetActive(true);
 		counternum = 3;
 		SetCountdown();

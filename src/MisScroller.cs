@@ -93,7 +93,7 @@ public class MisScroller : MonoBehaviour
 			{
 				misscvs.anchoredPosition+=current;
 			}
-			else if(misscvs.anchoredPosition.x < Screen.width/4)
+			else if((current.x > 0f) && (misscvs.anchoredPosition.x < Screen.width/4))
 			{
 				misscvs.anchoredPosition+=current;
 			}

@@ -26,37 +26,46 @@ public class SetGiftBars : MonoBehaviour {
 	}
 
 	public void SetShieldBar(){
-		bars[0].gameObject.SetActive(true);
-		// Records which bar type fills slot barcnt, so SetBarPos can place its bar.
-		barids[barcnt]=0;
-		SetBarPos();
+		// A bar already shown keeps its slot and is only refilled.
+		if (!bars[0].gameObject.activeSelf) {
+			bars[0].gameObject.SetActive(true);
+			// Records which bar type fills slot barcnt, so SetBarPos can place its bar.
+			barids[barcnt]=0;
+			SetBarPos();
+			barcnt++;
+		}
 		// The energy child gets its bar type, which later comes back as typid in SetBarResult.
 		bars[0].transform.Find("energy").transform.SendMessage("SetDefaults", 0);
-		barcnt++;
 	}
 
 	public void SetNitroBar(){
-		bars[1].gameObject.SetActive(true);
-		barids[barcnt]=1;
-		SetBarPos();
+		if (!bars[1].gameObject.activeSelf) {
+			bars[1].gameObject.SetActive(true);
+			barids[barcnt]=1;
+			SetBarPos();
+			barcnt++;
+		}
 		bars[1].transform.Find("energy").transform.SendMessage("SetDefaults", 1);
-		barcnt++;
 	}
 
 	public void SetGx2Bar(){
-		bars[2].gameObject.SetActive(true);
-		barids[barcnt]=2;
-		SetBarPos();
+		if (!bars[2].gameObject.activeSelf) {
+			bars[2].gameObject.SetActive(true);
+			barids[barcnt]=2;
+			SetBarPos();
+			barcnt++;
+		}
 		bars[2].transform.Find("energy").transform.SendMessage("SetDefaults", 2);
-		barcnt++;
 	}
 
 	public void SetDx2Bar(){
-		bars[3].gameObject.SetActive(true);
-		barids[barcnt]=3;
-		SetBarPos();
+		if (!bars[3].gameObject.activeSelf) {
+			bars[3].gameObject.SetActive(true);
+			barids[barcnt]=3;
+			SetBarPos();
+			barcnt++;
+		}
 		bars[3].transform.Find("energy").transform.SendMessage("SetDefaults", 3);
-		barcnt++;
 	}
 
 	public void SetPlusBar(){

@@ -135,6 +135,28 @@ public class FlightTests : GameTest {
 	}
 
 	[Fact]
+	public void ALiftedStickFingerLetsTheStickEaseBackToCentreAloneOrBesideAFireFinger() {
+		Load(frames: 202);
+		RectTransform stick = (RectTransform)At(Pack + "/joystick").transform;
+		float centre = stick.anchoredPosition.x;
+		foreach (bool fire in new[] { false, true }) {
+			if (fire) {
+				Host.Touch(TouchPhase.Began, 1200, 90);
+				Host.Frame();
+				Host.Touch(TouchPhase.Stationary, 1200, 90);
+			}
+			float x = stick.anchoredPosition.x;
+			Host.Touch(TouchPhase.Moved, 200, 100, 10, 0);
+			Host.Frame();
+			Assert.Equal(x + 40, stick.anchoredPosition.x);
+			if (fire) Host.Touch(TouchPhase.Stationary, 1200, 90);
+			Host.Touch(TouchPhase.Ended, 200, 100);
+			Host.Frames(30);
+			Assert.InRange(stick.anchoredPosition.x, centre - 1, centre + 1);
+		}
+	}
+
+	[Fact]
 	public void AShotClearsTheTrapAheadOnATurnedSideOnceAndLeavesAFireThatGoesAway() {
 		Load(mission: 3, frames: 202);
 		Send(Rig, "Rotate1");
@@ -223,6 +245,20 @@ public class FlightTests : GameTest {
 		Host.HoldKey("d");
 		Host.Frames(20);
 		Assert.True(craft.localPosition.x < x - 20);
+	}
+
+	[Fact]
+	public void APowerTakenAgainWhileItsBarShowsRefillsItInItsSlot() {
+		Load();
+		for (int i = 0; i < 6; i++) {
+			Host.HoldKey("1");
+			Host.Frames(2);
+		}
+		Assert.Equal(new Vector2(242, -152), ((RectTransform)At(Bars + "/shieldbar").transform).anchoredPosition);
+		Assert.InRange(Get<Image>(Bars + "/shieldbar/energy").fillAmount, 0.99f, 1f);
+		Host.HoldKey("2");
+		Host.Frame();
+		Assert.Equal(new Vector2(320, -240), ((RectTransform)At(Bars + "/nitrobar").transform).anchoredPosition);
 	}
 
 	[Fact]

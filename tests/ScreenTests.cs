@@ -189,7 +189,8 @@ public class ScreenTests : GameTest {
 		Assert.Equal(10, PlayerPrefs.GetInt("missionid"));
 		Host.Frames(31);
 		Assert.True(On(G + "comppack"));
-		Host.Frames(88);
+		// the bar fills for as long as its random share takes, then the money comes
+		for (int i = 0; i < 200 && PlayerPrefs.GetInt("money") == 100; i++) Host.Frame();
 		// 4 coins and the bonus: 80 for craft 0, 40 a mission (11), a quarter of the coins
 		Assert.Equal(100 + 4 + 80 + 440 + 1, PlayerPrefs.GetInt("money"));
 		int fill = PlayerPrefs.GetInt("pregrate");
@@ -241,6 +242,41 @@ public class ScreenTests : GameTest {
 		Assert.Equal(at, Rig());
 		Host.Frame();
 		Assert.Equal(520f / 60, Rig().z - at.z, 3);
+	}
+
+	[Fact]
+	public void AFireFingerLiftedDuringThePauseStopsFiringAndFreesTheNextTouch() {
+		Fly();
+		Host.Touch(TouchPhase.Began, 1200, 90);
+		Host.Frame();
+		Press("gamepack/gameup/pause", 16);
+		// the finger lifts behind the pause pack, where the game never sees it end
+		Press("pausepack/resume", 130);
+		Assert.False(Get<AudioSource>("AllController/sounds/shotgun").isPlaying);
+		string bullets = Txt(G + "gamepack/gamedown/bullets");
+		Host.Frames(10);
+		Assert.Equal(bullets, Txt(G + "gamepack/gamedown/bullets"));
+		RectTransform stick = (RectTransform)At(G + "gamepack/joystick").transform;
+		float x = stick.anchoredPosition.x;
+		Host.Touch(TouchPhase.Moved, 200, 100, 10, 0);
+		Host.Frame();
+		Assert.Equal(x + 40, stick.anchoredPosition.x);
+	}
+
+	[Fact]
+	public void AScoreOf0EndsItsCountOnTheCompleteAndFailedScreensToo() {
+		foreach (string pack in new[] { "comppack", "failpack" }) {
+			// completed, or crashed, before the first metre counts
+			Fly();
+			if (pack == "comppack") Send("AllController", "MissionCompleted");
+			else {
+				CrashToOffer();
+				Press("continuepack/skip");
+			}
+			for (int i = 0; i < 600 && !On(G + pack + "/next"); i++) Host.Frame();
+			Assert.Equal("0.000", Txt(G + pack + "/scored/score"));
+			Assert.True(On(G + pack + "/next"));
+		}
 	}
 
 	[Fact]
