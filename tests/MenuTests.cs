@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The menu (level 0) as the example builds it: one test per job J1-J11, then the rules they rest on.</summary>
+/// <summary>The menu (level 0) as the example builds it: one test per job, then the rules they rest on.</summary>
 public class MenuTests : GameTest {
 
 	const string Map = "MissionScene/missions/map";
@@ -45,7 +45,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J1_FirstLaunchSavesDefaultsAndTheMenuShowsLevelMoneyAndVolumes() {
+	public void FirstLaunchSavesDefaultsAndTheMenuShowsLevelMoneyAndVolumes() {
 		Host.LoadLevel(0);
 		Assert.Equal("1", Txt("MainCanvas/level"));
 		Assert.Equal("0", Txt("MainCanvas/money"));
@@ -72,7 +72,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J2_PagesSwitchAfter16Or24FramesAndTheBackKeyQuits() {
+	public void PagesSwitchAfter16Or24FramesAndTheBackKeyQuits() {
 		Menu();
 		Send("HeadManager", "OpenShop");
 		Assert.True(Sound("pcome").isPlaying);
@@ -97,7 +97,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J3_OurGamesIconAfter128FramesOpensTheStoreAndIsRemoved() {
+	public void OurGamesIconAfter128FramesOpensTheStoreAndIsRemoved() {
 		Host.LoadLevel(0);
 		Host.Frames(127);
 		Assert.False(On("MainCanvas/ouricon"));
@@ -115,7 +115,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J4_MusicAndSoundTogglesAreSavedAndKeptOnTheNextLaunch() {
+	public void MusicAndSoundTogglesAreSavedAndKeptOnTheNextLaunch() {
 		Menu("OpenOptionScene", 16);
 		Assert.Equal("menu/onoff0", Spr("Options/music"));
 		Send("Options", "SetMusic");
@@ -139,7 +139,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J5_HangarBrowsingShowsCardBarsArrowsAndTurnsTheCraft() {
+	public void HangarBrowsingShowsCardBarsArrowsAndTurnsTheCraft() {
 		Menu();
 		// main menu arrows: none left of craft 0, none right of craft 7
 		Assert.False(On("MainCanvas/leftarrow"));
@@ -197,7 +197,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J6_BuyingACraftTakesItsPriceAndAnOwnedOneIsSelectedForFree() {
+	public void BuyingACraftTakesItsPriceAndAnOwnedOneIsSelectedForFree() {
 		Returning(30000);
 		Menu("OpenSelectScene", 16);
 		Send("Crafts", "GoRight");
@@ -222,7 +222,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J7_ShieldAndSpeedLevelsAreBoughtAndShownPerCraft() {
+	public void ShieldAndSpeedLevelsAreBoughtAndShownPerCraft() {
 		Returning(100000);
 		Menu("OpenSelectScene", 16);
 		Host.Frame();
@@ -255,7 +255,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J8_ShopUpgradeFillsABarMovesTheButtonAndScrolls() {
+	public void ShopUpgradeFillsABarMovesTheButtonAndScrolls() {
 		Returning(15000);
 		Menu("OpenShop", 17);
 		const string bullet = "Shop/items/bullet";
@@ -288,7 +288,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J9_MissionMapShowsMarkersDoneMarksArrowGiftsAndScrolls() {
+	public void MissionMapShowsMarkersDoneMarksArrowGiftsAndScrolls() {
 		Returning(0);
 		PlayerPrefs.SetInt("missionid", 6);
 		PlayerPrefs.SetInt("giftid", 5);
@@ -348,7 +348,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J10_PlayScreenShowsTheMissionSellsNitroAndLoadsTheWorld() {
+	public void PlayScreenShowsTheMissionSellsNitroAndLoadsTheWorld() {
 		List<int> levels = Record();
 		Returning(12000);
 		PlayerPrefs.SetInt("missionid", 3);
@@ -390,7 +390,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J11_WorldShortcutsLoadTheirWorldAfter24Frames() {
+	public void WorldShortcutsLoadTheirWorldAfter24Frames() {
 		List<int> levels = Record();
 		foreach ((string message, int world) in new[] { ("DeadWalley", 1), ("WinterisComing", 2), ("OceanWalley", 3) }) {
 			Menu("GetMultiPlayer", 16);

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The world's screens (levels 1-4) as the example builds them: one test per job J17-J24, then the rules they rest on.</summary>
+/// <summary>The world's screens (levels 1-4) as the example builds them: one test per job, then the rules they rest on.</summary>
 public class ScreenTests : GameTest {
 
 	const string G = "GameCanvas/", Craft = "AllController/plane/craft";
@@ -59,7 +59,7 @@ public class ScreenTests : GameTest {
 	}
 
 	[Fact]
-	public void J17_DistanceMissionCountsOnTheRoadTextAndCompletesAtItsGoal() {
+	public void DistanceMissionCountsOnTheRoadTextAndCompletesAtItsGoal() {
 		Fly(1);
 		Host.Frames(5);
 		Assert.Equal("64 / 50000", Txt(G + "gamepack/gameup/road0"));
@@ -86,7 +86,7 @@ public class ScreenTests : GameTest {
 	}
 
 	[Fact]
-	public void J18_TwoTrapHitsExplodeTheCraftAndTheContinueOfferFollows() {
+	public void TwoTrapHitsExplodeTheCraftAndTheContinueOfferFollows() {
 		Fly();
 		Hit();
 		Assert.Equal("world/power0", Spr(G + "gamepack/gamedown/power"));
@@ -121,7 +121,7 @@ public class ScreenTests : GameTest {
 	}
 
 	[Fact]
-	public void J19_ContinueCountdownRunsDownFromFiveAndLeadsToTheFailedScreen() {
+	public void ContinueCountdownRunsDownFromFiveAndLeadsToTheFailedScreen() {
 		Fly();
 		CrashToOffer();
 		foreach (string p in new[] { "gameup", "gamedown", "gameleft", "gameright" })
@@ -147,7 +147,7 @@ public class ScreenTests : GameTest {
 	}
 
 	[Fact]
-	public void J20_FailedScreenCountsScoreAndCoinsThenEnablesItsButtonsAtTheAd() {
+	public void FailedScreenCountsScoreAndCoinsThenEnablesItsButtonsAtTheAd() {
 		PlayerPrefs.SetInt("money", 100);
 		Fly();
 		Host.Frames(60);
@@ -180,7 +180,7 @@ public class ScreenTests : GameTest {
 	}
 
 	[Fact]
-	public void J21_CompleteScreenAddsTheBonusFillsPrestigeAndNextGoesToTheMenu() {
+	public void CompleteScreenAddsTheBonusFillsPrestigeAndNextGoesToTheMenu() {
 		const string C = G + "comppack/";
 		PlayerPrefs.SetInt("money", 100);
 		Fly(9);
@@ -217,7 +217,7 @@ public class ScreenTests : GameTest {
 	}
 
 	[Fact]
-	public void J22_PauseStopsTheRigAndResumeCountsDownFromThree() {
+	public void PauseStopsTheRigAndResumeCountsDownFromThree() {
 		Fly();
 		Host.Frames(30);
 		Press("gamepack/gameup/pause");
@@ -280,7 +280,7 @@ public class ScreenTests : GameTest {
 	}
 
 	[Fact]
-	public void J23_FirstStartRunsTheTutorialHintsAndFollowingThemStartsTheFlight() {
+	public void FirstStartRunsTheTutorialHintsAndFollowingThemStartsTheFlight() {
 		const string T = G + "gamepack/tutorial/";
 		Host.LoadLevel(1);
 		Host.Frame();
@@ -319,7 +319,7 @@ public class ScreenTests : GameTest {
 	}
 
 	[Fact]
-	public void J24_CompleteScreenShowsOneInterstitialAndTheVideoZoneIsConfigured() {
+	public void CompleteScreenShowsOneInterstitialAndTheVideoZoneIsConfigured() {
 		PlayerPrefs.SetInt("firstpreg", 1);
 		Fly(9);
 		Assert.True(AdColony.IsVideoAvailable("YOUR_ADCOLONY_ZONE_ID"));
