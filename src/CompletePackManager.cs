@@ -35,7 +35,7 @@ public class CompletePackManager : MonoBehaviour
 	/// </summary>
 	private int counterstate;
 
-	private int root = 4;
+	private int steps = 4;
 
 	/// <summary>
 	/// 1 reveals panels, 2 counts values, 3 reveals buttons, 4 is idle.
@@ -210,18 +210,18 @@ public class CompletePackManager : MonoBehaviour
 
 	public void SetSometimes(int[] nums)
 	{
-		root = 32;
+		steps = 32;
 		this.scrfinal = nums[0];
 		// About 32 steps whatever the score: 6400 counts up by 200 per frame, with at least 4 per
 		// step.
-		this.scrcounter = this.scrfinal / this.root;
+		this.scrcounter = this.scrfinal / this.steps;
 		this.scrcurrent = 0;
 		if (this.scrcounter < 4)
 			this.scrcounter = 4;
 
 		this.coinfinal = nums [1];
-		if (this.root < this.coinfinal)
-			this.coincounter = this.coinfinal / this.root;
+		if (this.steps < this.coinfinal)
+			this.coincounter = this.coinfinal / this.steps;
 		else
 			this.coincounter = 1;
 		if (this.coincounter < 2)
@@ -237,7 +237,7 @@ public class CompletePackManager : MonoBehaviour
 	{
 		this.counterstate = 2;
 		this.counter.Play ();
-		this.root = 64;
+		this.steps = 64;
 		int misid = PlayerPrefs.GetInt ("missionid");
 		// Bonus is 80 per craft-selection level, plus 40 per mission number, plus a quarter of the
 		// coins already counted; it is added to money once, together with the coins already
@@ -247,17 +247,17 @@ public class CompletePackManager : MonoBehaviour
 		extra += this.coincurrent / 4;
 		this.coinfinal += extra;
 		// Counting the bonus uses 64 steps instead of 32, with at least 2 per step.
-		if (this.root < extra)
-			this.coincounter = extra / this.root;
+		if (this.steps < extra)
+			this.coincounter = extra / this.steps;
 		else
 			this.coincounter = 1;
 		if (this.coincounter < 2)
 			this.coincounter = 2;
 		
 		this.previous = -1;
-		int last = PlayerPrefs.GetInt ("money");
-		last += this.coinfinal;
-		PlayerPrefs.SetInt ("money", last);
+		int money = PlayerPrefs.GetInt ("money");
+		money += this.coinfinal;
+		PlayerPrefs.SetInt ("money", money);
 	}
 
 	public void SetAddAgain()
