@@ -51,14 +51,14 @@ public class FailedPackManager : MonoBehaviour {
 			if (timemanage==24) {
 				home.gameObject.SetActive(true);
 				piehit.Play();
-				Button btns=home.gameObject.GetComponent<Button>();
-				btns.enabled=false;
+				Button btn=home.gameObject.GetComponent<Button>();
+				btn.enabled=false;
 			}else if (timemanage==32) {
 				next.gameObject.SetActive(true);
 				piehit.Play();
 				managetype=4;
-				Button btns=next.gameObject.GetComponent<Button>();
-				btns.enabled=false;
+				Button btn=next.gameObject.GetComponent<Button>();
+				btn.enabled=false;
 
 				// Buttons stay disabled for 64 frames; the ad request goes out 16 frames before
 				// they are enabled.
@@ -120,10 +120,10 @@ public class FailedPackManager : MonoBehaviour {
 		}
 	}
 	public void SetBtns(){
-		Button btns=home.gameObject.GetComponent<Button>();
-		btns.enabled=true;
-		btns=next.gameObject.GetComponent<Button>();
-		btns.enabled=true;
+		Button btn=home.gameObject.GetComponent<Button>();
+		btn.enabled=true;
+		btn=next.gameObject.GetComponent<Button>();
+		btn.enabled=true;
 	}
 	/// <summary>
 	/// nums holds score then coins; both counts finish in about 32 frames, with steps of at least 4
@@ -153,9 +153,9 @@ public class FailedPackManager : MonoBehaviour {
 
 		//for money process
 
-		int ms=PlayerPrefs.GetInt("money");
-		ms+=coinfinal;
-		PlayerPrefs.SetInt("money",ms);
+		int money=PlayerPrefs.GetInt("money");
+		money+=coinfinal;
+		PlayerPrefs.SetInt("money",money);
 	}
 
 }
