@@ -11,7 +11,7 @@ public class GameCvsManager : MonoBehaviour {
 
 	int opentime;
 	int packstate;
-	int[] stass;
+	int[] stats;
 
 	public void SetDefaultCvs(){
 		gameup.gameObject.SetActive (true);
@@ -63,7 +63,7 @@ public class GameCvsManager : MonoBehaviour {
 	public void SetPausePack(){
 		gamepack.gameObject.SetActive (false);
 		pausepack.gameObject.SetActive (true);
-		pausepack.SendMessage ("SetParameters",stass);
+		pausepack.SendMessage ("SetParameters",stats);
 		packgo.Play ();
 	}
 	public void GetGameOfPause(){
@@ -78,13 +78,13 @@ public class GameCvsManager : MonoBehaviour {
 	}
 	public void SetPause(int[] cnts){
 		// Kept so the pause panel is refreshed when it opens later.
-		stass=cnts;
+		stats=cnts;
 		if (pausepack.gameObject.activeSelf) {
-			pausepack.SendMessage("SetParameters",stass);
+			pausepack.SendMessage("SetParameters",stats);
 		}
 	}
 	public void GetContinuePack(int[] stas){
-		stass=stas;
+		stats=stas;
 		packstate = 7;
 		opentime = 16;
 		gameup.SendMessage ("GoForContinue");
@@ -94,9 +94,8 @@ public class GameCvsManager : MonoBehaviour {
 		packcome.Play ();
 	}
 	public void SetContinuePack(){
-		int te = PlayerPrefs.GetInt ("watchcnt");
 		// The continue offer shows only once; after that a fail goes straight to results.
-		if (te < 1) {
+		if (PlayerPrefs.GetInt ("watchcnt") < 1) {
 			gamepack.gameObject.SetActive (false);
 			conipack.gameObject.SetActive (true);
 			swipcome.Play ();
@@ -104,7 +103,7 @@ public class GameCvsManager : MonoBehaviour {
 		}else {
 			gamepack.gameObject.SetActive (false);
 			failpack.gameObject.SetActive(true);
-			failpack.SendMessage("SetSometimes",stass);
+			failpack.SendMessage("SetSometimes",stats);
 			swipcome.Play();
 		}
 	}
@@ -116,13 +115,13 @@ public class GameCvsManager : MonoBehaviour {
 	public void SetFailedOfCon(){
 		conipack.gameObject.SetActive (false);
 		failpack.gameObject.SetActive(true);
-		failpack.SendMessage("SetSometimes",stass);
+		failpack.SendMessage("SetSometimes",stats);
 		swipcome.Play();
 	}
 	public void SetCompleteOfCon(){
 		conipack.gameObject.SetActive (false);
 		comppack.gameObject.SetActive(true);
-		comppack.SendMessage("SetSometimes",stass);
+		comppack.SendMessage("SetSometimes",stats);
 		swipcome.Play();
 	}
 	public void GetHome(){
@@ -154,7 +153,7 @@ public class GameCvsManager : MonoBehaviour {
 		SetFailedOfCon();
 	}
 	public void GameCompleted(int[] stas){
-		stass = stas;
+		stats = stas;
 		packstate = 99;
 		// Success waits 32 frames, twice the usual panel delay.
 		opentime = 32;
@@ -170,7 +169,7 @@ public class GameCvsManager : MonoBehaviour {
 	public void GameSuccess(){
 		gamepack.gameObject.SetActive (false);
 		comppack.gameObject.SetActive(true);
-		comppack.SendMessage("SetSometimes",stass);
+		comppack.SendMessage("SetSometimes",stats);
 		swipcome.Play();
 	}
 	void SetMissionId(){
@@ -190,8 +189,8 @@ public class GameCvsManager : MonoBehaviour {
 
 	public void GetPresPack(){
 		// The animator is found through comppack before the null checks below.
-		Animator btnp = comppack.transform.Find ("CompleteCvs").gameObject.GetComponent<Animator> ();
-		btnp.enabled = false;
+		Animator anim = comppack.transform.Find ("CompleteCvs").gameObject.GetComponent<Animator> ();
+		anim.enabled = false;
 		if (comppack!=null){
 			comppack.SendMessage("SetAllAnims");
 		}
