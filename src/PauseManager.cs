@@ -17,7 +17,7 @@ public class PauseManager : MonoBehaviour
 		counts.text=cnts[1]+" / "+cnts[2];
 
 		int gmid=cnts[3]-1;
-		Image mimage=tabela.gameObject.GetComponent<Image>() as Image;
+		Image mimage=tabela.gameObject.GetComponent<Image>();
 		mimage.sprite=Resources.Load<Sprite>("textures/mimage/"+gmid);
 	}
 
