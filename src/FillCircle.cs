@@ -72,10 +72,10 @@ public class FillCircle : MonoBehaviour {
 	/// Stops the countdown and asks for a video only once per count stored in watchcnt.
 	/// </summary>
 	public void FullInStop() {
-		int te = PlayerPrefs.GetInt ("watchcnt");
-		if (te<1) {
-			te++;
-			PlayerPrefs.SetInt("watchcnt",te);
+		int watchcnt = PlayerPrefs.GetInt ("watchcnt");
+		if (watchcnt<1) {
+			watchcnt++;
+			PlayerPrefs.SetInt("watchcnt",watchcnt);
 			state = 0;
 			manager.SendMessage("ShowVideo");
 		}
