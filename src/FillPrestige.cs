@@ -41,18 +41,15 @@ public class FillPrestige : MonoBehaviour {
 	public void FillInBar(int lmt) {
 		speed = 0.004f;
 		state = 1;
-		float aco = lmt;
-		float lco = aco / 100;
-		limit+=lco;
+		limit+=lmt / 100f;
 
 		mypreg += lmt;
 		PlayerPrefs.SetInt ("pregrate", mypreg);
 	}
 	public void SetInBar(int lmt) {
-		float aco = lmt;
-		float lco = aco / 100;
-		imge.fillAmount=lco;
-		limit = lco;
+		float fill = lmt / 100f;
+		imge.fillAmount=fill;
+		limit = fill;
 	}
 
 	void PrestigeType(){
@@ -65,8 +62,7 @@ public class FillPrestige : MonoBehaviour {
 				comppack.SendMessage ("NewerPrestige");
 			}
 		}
-		int tm=PlayerPrefs.GetInt("firstpreg");
-		if (tm==0) {
+		if (PlayerPrefs.GetInt("firstpreg")==0) {
 			comppack.SendMessage ("FirsterPrestige");
 		}
 
