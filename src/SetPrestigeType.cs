@@ -14,8 +14,7 @@ public class SetPrestigeType : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		SetDefaults();
-		int pre=PlayerPrefs.GetInt("firstpreg");
-		if (pre==0) picon.gameObject.SetActive(false);
+		if (PlayerPrefs.GetInt("firstpreg")==0) picon.gameObject.SetActive(false);
 	}
 
 	/// <summary>
