@@ -40,7 +40,7 @@ public class JoyMover : MonoBehaviour {
 	private float xspe = 0f;
 	private int ydir = 0;
 	private float yspe = 0f;
-	private int hailId = 0;
+	private int halfId = 0;
 	private int fireId = 0;
 
 	private int dotuto = 0;
@@ -96,7 +96,7 @@ public class JoyMover : MonoBehaviour {
 						// Completing it moves to the stick step (-2) and recentres both axes.
 						if (tutostate >= 0 || tutostate == -3) {
 							plane.SendMessage("PressedHalf");
-							hailId = 1;
+							halfId = 1;
 							preId1 = 1;
 							xstate = -1;
 						
@@ -171,9 +171,9 @@ public class JoyMover : MonoBehaviour {
 
 				if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled) {
 					if (preId1 == 1) {
-						if (hailId > 0) {
+						if (halfId > 0) {
 							plane.SendMessage("HalfReRotate");
-							hailId = 0;
+							halfId = 0;
 						}
 					} else if (preId1 == 2) {
 						if (fireId > 0) {
@@ -198,7 +198,7 @@ public class JoyMover : MonoBehaviour {
 					
 						if (tutostate >= 0 || tutostate == -3) {
 							plane.SendMessage("PressedHalf");
-							hailId = 2;
+							halfId = 2;
 							preId2 = 1;
 							xstate = -1;
 						
@@ -304,9 +304,9 @@ public class JoyMover : MonoBehaviour {
 				if (Input.GetTouch(1).phase == TouchPhase.Ended || Input.GetTouch(1).phase == TouchPhase.Canceled) {
 
 					if (preId2 == 1) {
-						if (hailId > 0) {
+						if (halfId > 0) {
 							plane.SendMessage("HalfReRotate");
-							hailId = 0;
+							halfId = 0;
 						}
 					} else if (preId2 == 2) {
 						if (fireId > 0) {
@@ -322,9 +322,9 @@ public class JoyMover : MonoBehaviour {
 
 				if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled) {
 					if (preId1 == 1) {
-						if (hailId > 0) {
+						if (halfId > 0) {
 							plane.SendMessage("HalfReRotate");
-							hailId = 0;
+							halfId = 0;
 						}
 					} else if (preId1 == 2) {
 						if (fireId > 0) {
@@ -350,7 +350,7 @@ public class JoyMover : MonoBehaviour {
 					float newrot = first.y - current.y;
 					// Pitch is ignored while the half-roll is held, and below a 16-unit
 					// deflection.
-					if (Mathf.Abs(newrot) > 16 && hailId < 1) {
+					if (Mathf.Abs(newrot) > 16 && halfId < 1) {
 						plane.SendMessage("VerticalMoves", newrot);
 					}
 					if (tutostate == -2) {
@@ -378,7 +378,7 @@ public class JoyMover : MonoBehaviour {
 					joy.anchoredPosition = current;
 					
 					float newx = first.x - current.x;
-					if (Mathf.Abs(newx) > 1 && hailId < 1) {
+					if (Mathf.Abs(newx) > 1 && halfId < 1) {
 						plane.SendMessage("HorizontalMoves", newx);
 					}
 
@@ -409,9 +409,9 @@ public class JoyMover : MonoBehaviour {
 		
 		switch (fid) {
 		case 0:
-			if (hailId > 0) {
+			if (halfId > 0) {
 				plane.SendMessage("HalfReRotate");
-				hailId = 0;
+				halfId = 0;
 			}
 			if (fireId > 0) {
 				plane.SendMessage("NoFire");
@@ -419,9 +419,9 @@ public class JoyMover : MonoBehaviour {
 			}
 			break;
 		case 1:
-			if (hailId > 0) {
+			if (halfId > 0) {
 				plane.SendMessage("HalfReRotate");
-				hailId = 0;
+				halfId = 0;
 			}
 			if (fireId > 0) {
 				plane.SendMessage("NoFire");
