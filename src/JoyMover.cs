@@ -347,16 +347,16 @@ public class JoyMover : MonoBehaviour {
 				if (ystate == 1) {
 					joy.anchoredPosition = current;
 					
-					float newrot = first.y - current.y;
+					float newy = first.y - current.y;
 					// Pitch is ignored while the half-roll is held, and below a 16-unit
 					// deflection.
-					if (Mathf.Abs(newrot) > 16 && halfId < 1) {
-						plane.SendMessage("VerticalMoves", newrot);
+					if (Mathf.Abs(newy) > 16 && halfId < 1) {
+						plane.SendMessage("VerticalMoves", newy);
 					}
 					if (tutostate == -2) {
-						if (tudirect == 4 && newrot > 16) {
+						if (tudirect == 4 && newy > 16) {
 							tutoman.SendMessage("TutoFeed", 3);
-						} else if (tudirect == -4 && newrot < -16) {
+						} else if (tudirect == -4 && newy < -16) {
 							tutoman.SendMessage("TutoFeed", 4);
 						}
 					}
@@ -364,8 +364,8 @@ public class JoyMover : MonoBehaviour {
 					if (Mathf.Abs(current.y - first.y) > 1) {
 						// Eases back a quarter of the remaining gap each frame and stops inside 1
 						// unit. For example, 40 becomes 30, then 22.5.
-						float newrot = (first.y - current.y) / 4;
-						joy.anchoredPosition = joy.anchoredPosition + new Vector2(0f, newrot);
+						float newy = (first.y - current.y) / 4;
+						joy.anchoredPosition = joy.anchoredPosition + new Vector2(0f, newy);
 						current = joy.anchoredPosition;
 					} else {
 						ystate = 0;
