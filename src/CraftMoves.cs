@@ -39,10 +39,9 @@ public class CraftMoves : MonoBehaviour {
 			speed=hordistance;
 
 			if (hordistance>0) {
-				Vector3 pc = transform.localPosition;
 				// Movement is clamped to x in -64..64; past the edge the remaining distance still
 				// decays but the craft stays put.
-				if (pc.x<64) {
+				if (transform.localPosition.x<64) {
 					transform.localPosition += new Vector3 (chang, 0, 0);
 				}
 				//rotation
@@ -51,8 +50,7 @@ public class CraftMoves : MonoBehaviour {
 				}
 
 			} else {
-				Vector3 pc = transform.localPosition;
-				if (pc.x>-64) {
+				if (transform.localPosition.x>-64) {
 					transform.localPosition += new Vector3 (chang, 0, 0);
 				}
 				//rotation
@@ -70,13 +68,11 @@ public class CraftMoves : MonoBehaviour {
 			verdistance-=plchang;
 
 			if (verdistance>0) {
-				Vector3 pc = transform.localPosition;
-				if (pc.y<48) {
+				if (transform.localPosition.y<48) {
 					transform.localPosition += new Vector3 (0, plchang, 0);
 				}
 			} else {
-				Vector3 pc = transform.localPosition;
-				if (pc.y>-48) {
+				if (transform.localPosition.y>-48) {
 					transform.localPosition += new Vector3 (0, plchang, 0);
 				}
 			}
@@ -89,8 +85,7 @@ public class CraftMoves : MonoBehaviour {
 		if (reverid==1 && Mathf.Abs(reverx)>1) {
 			float retchang=reverx/16;
 			reverx-=retchang;
-			Vector3 pco = transform.localPosition;
-			if (Mathf.Abs(pco.y)>1) {
+			if (Mathf.Abs(transform.localPosition.y)>1) {
 				transform.localPosition-=new Vector3 (0, retchang, 0);
 
 			} else {
@@ -185,8 +180,7 @@ public class CraftMoves : MonoBehaviour {
 	/// Resetting crypos to 0 makes the next vertical swipe measure from centre.
 	/// </summary>
 	void VerPosReturn(){
-		Vector3 pc = transform.localPosition;
-		if (Mathf.Abs(pc.y)>1) {
+		if (Mathf.Abs(transform.localPosition.y)>1) {
 			reverx=transform.localPosition.y;
 			reverid=1;
 			Camera.main.SendMessage("SetVerHeight",-reverx);
@@ -194,8 +188,7 @@ public class CraftMoves : MonoBehaviour {
 		} 
 	}
 	void HorPosReturn(){
-		Vector3 pc = transform.localPosition;
-		if (Mathf.Abs(pc.x)>1) {
+		if (Mathf.Abs(transform.localPosition.x)>1) {
 			rehorx=transform.localPosition.x;
 			rehorid=1;
 			crxpos=0;
