@@ -34,15 +34,15 @@ public class CraftMoves : MonoBehaviour {
 
 		// for swipe moves
 		if (touchid==1 && Mathf.Abs(hordistance)>2) {
-			float chang=hordistance/32f;
-			hordistance-=chang;
+			float step=hordistance/32f;
+			hordistance-=step;
 			speed=hordistance;
 
 			if (hordistance>0) {
 				// Movement is clamped to x in -64..64; past the edge the remaining distance still
 				// decays but the craft stays put.
 				if (transform.localPosition.x<64) {
-					transform.localPosition += new Vector3 (chang, 0, 0);
+					transform.localPosition += new Vector3 (step, 0, 0);
 				}
 				//rotation
 				if (touchid==1) {
@@ -51,7 +51,7 @@ public class CraftMoves : MonoBehaviour {
 
 			} else {
 				if (transform.localPosition.x>-64) {
-					transform.localPosition += new Vector3 (chang, 0, 0);
+					transform.localPosition += new Vector3 (step, 0, 0);
 				}
 				//rotation
 				if (touchid==1) {
@@ -64,16 +64,16 @@ public class CraftMoves : MonoBehaviour {
 		}
 		// for jump
 		if (touchid==2 && Mathf.Abs(verdistance)>4) {
-			float plchang=verdistance/32;
-			verdistance-=plchang;
+			float step=verdistance/32;
+			verdistance-=step;
 
 			if (verdistance>0) {
 				if (transform.localPosition.y<48) {
-					transform.localPosition += new Vector3 (0, plchang, 0);
+					transform.localPosition += new Vector3 (0, step, 0);
 				}
 			} else {
 				if (transform.localPosition.y>-48) {
-					transform.localPosition += new Vector3 (0, plchang, 0);
+					transform.localPosition += new Vector3 (0, step, 0);
 				}
 			}
 
@@ -83,20 +83,20 @@ public class CraftMoves : MonoBehaviour {
 		}
 		// for position return
 		if (reverid==1 && Mathf.Abs(reverx)>1) {
-			float retchang=reverx/16;
-			reverx-=retchang;
+			float step=reverx/16;
+			reverx-=step;
 			if (Mathf.Abs(transform.localPosition.y)>1) {
-				transform.localPosition-=new Vector3 (0, retchang, 0);
+				transform.localPosition-=new Vector3 (0, step, 0);
 
 			} else {
 				reverid=0;
 			}
 		}
 		if (rehorid==1 && Mathf.Abs(rehorx)>1) {
-			float rethorchang=rehorx/16;
-			rehorx-=rethorchang;
+			float step=rehorx/16;
+			rehorx-=step;
 			if (Mathf.Abs(transform.localPosition.x)>1) {
-				transform.localPosition-=new Vector3 (rethorchang, 0, 0);
+				transform.localPosition-=new Vector3 (step, 0, 0);
 				
 			} else {
 				rehorid=0;
