@@ -22,9 +22,7 @@ public class PlaneContoller : MonoBehaviour {
 		// Each frame horang loses a sixteenth, so 32 becomes 30. The rotation stops at 2 or less,
 		// and the state clears at 1 or less.
 		if (horstate == 1.00f) {
-			float tang;
-			tang = horang / 16;
-			horang -= tang;
+			horang -= horang / 16;
 
 			// Maps 181..359 to -179..-1 so the tilt can be compared with the -60 limit.
 			int eigangle = (int)Mathf.Abs(transform.localEulerAngles.z);
