@@ -25,12 +25,12 @@ public class PlaneContoller : MonoBehaviour {
 			horang -= horang / 16;
 
 			// Maps 181..359 to -179..-1 so the tilt can be compared with the -60 limit.
-			int eigangle = (int)Mathf.Abs(transform.localEulerAngles.z);
-			if( eigangle > 180 && eigangle < 360){
-				eigangle -= 360;
+			int tilt = (int)Mathf.Abs(transform.localEulerAngles.z);
+			if( tilt > 180 && tilt < 360){
+				tilt -= 360;
 			}
 
-			if (eigangle > -60 && Mathf.Abs(horang) > 2.00f){
+			if (tilt > -60 && Mathf.Abs(horang) > 2.00f){
 				transform.Rotate(Vector3.back * Time.deltaTime * 128.00f); 
 
 			}
@@ -43,11 +43,11 @@ public class PlaneContoller : MonoBehaviour {
 		// The pitch works the same way on x.
 		if (verstate == 1.00f) {
 			verang -= verang / 16;
-			int eigangle = (int)Mathf.Abs(transform.localEulerAngles.x);
-			if( eigangle > 180 && eigangle < 360){
-				eigangle -= 360;
+			int tilt = (int)Mathf.Abs(transform.localEulerAngles.x);
+			if( tilt > 180 && tilt < 360){
+				tilt -= 360;
 			}
-			if (eigangle > -60 && Mathf.Abs(verang) > 2.00f){
+			if (tilt > -60 && Mathf.Abs(verang) > 2.00f){
 				transform.Rotate(Vector3.left * Time.deltaTime * 128.00f);
 			}
 			if(Mathf.Abs(verang) <= 1.00f){
