@@ -11,12 +11,12 @@ public class TargetCamera : MonoBehaviour {
 		if (Mathf.Abs(verdistance)>1){
 			// Eases toward the target height, moving 1/32 of the remainder per frame within ±40
 			// local units.
-			float diver=(verdistance/32);
-			verdistance=verdistance-diver;
+			float step=(verdistance/32);
+			verdistance=verdistance-step;
 			if (verdistance>0){
-				if (transform.localPosition.y<40) transform.localPosition=transform.localPosition+new Vector3(0,diver,0);
+				if (transform.localPosition.y<40) transform.localPosition=transform.localPosition+new Vector3(0,step,0);
 			}else{
-				if (transform.localPosition.y>-40) transform.localPosition=transform.localPosition+new Vector3(0,diver,0);
+				if (transform.localPosition.y>-40) transform.localPosition=transform.localPosition+new Vector3(0,step,0);
 			}
 		}
 	}
@@ -24,8 +24,8 @@ public class TargetCamera : MonoBehaviour {
 	/// <summary>
 	/// Sets the pending offset; it is relative to the current height.
 	/// </summary>
-	public void SetVerHeight(float very){
-		verdistance=very;
+	public void SetVerHeight(float offset){
+		verdistance=offset;
 	}
 
 }
