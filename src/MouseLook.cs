@@ -59,16 +59,14 @@ public class MouseLook : MonoBehaviour {
 			// Only the first touch steers, and only while it moves; its pixel delta that frame is
 			// the turn amount, so a 10-pixel swipe sends 10.
 			if(touch.phase == TouchPhase.Moved){
-				float hazrutn,hazrupn;
-				Touch fftouch = Input.GetTouch(0);
-				hazrutn = fftouch.deltaPosition.x * 1.0f;
-				hazrupn = Input.GetTouch(0).deltaPosition.y * 1.0f;
+				float turnx = Input.GetTouch(0).deltaPosition.x;
+				float turny = Input.GetTouch(0).deltaPosition.y;
 				
-				if(Mathf.Abs(hazrutn) > 0.0f){
-					craft.SendMessage("TurnCraft",hazrutn);
+				if(Mathf.Abs(turnx) > 0.0f){
+					craft.SendMessage("TurnCraft",turnx);
 				}
-				if(Mathf.Abs(hazrupn) > 0.0f){
-					craft.SendMessage("VerticalTurn",hazrupn);
+				if(Mathf.Abs(turny) > 0.0f){
+					craft.SendMessage("VerticalTurn",turny);
 				}
 			}
 		}
