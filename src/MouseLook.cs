@@ -10,7 +10,7 @@ public class MouseLook : MonoBehaviour {
 	void Start () {
 		// The craft is found once here; Update expects a child named "plane" under this object's
 		// parent.
-		IsTakeable();
+		FindCraft();
 	}
 	
 	// Update is called once per frame
@@ -72,7 +72,7 @@ public class MouseLook : MonoBehaviour {
 		}
 	}
 
-	void IsTakeable(){
+	void FindCraft(){
 		craft = transform.parent.FindChild ("plane");
 	}
 }
