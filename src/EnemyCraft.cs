@@ -16,8 +16,7 @@ public class EnemyCraft : MonoBehaviour {
 	void Update () {
 		transform.position = Vector3.MoveTowards (transform.position, follow.position, Time.deltaTime*256); 
 		
-		float disc1 = Vector3.Distance (transform.position, follow.position);
-		if (disc1<128) {
+		if (Vector3.Distance (transform.position, follow.position)<128) {
 			// Reset uses local position while the chase uses world position.
 			transform.localPosition=new Vector3(0,5,0);
 		}
