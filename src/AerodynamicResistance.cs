@@ -10,11 +10,11 @@ public class AerodynamicResistance : MonoBehaviour {
 	void Update () {
 
 		Vector3 localVelocity=transform.InverseTransformDirection(rigidbody.velocity);
-		Vector3 localVelocity2=new Vector3(Mathf.Abs(localVelocity.x),Mathf.Abs(localVelocity.y),Mathf.Abs(localVelocity.z));
+		Vector3 absVelocity=new Vector3(Mathf.Abs(localVelocity.x),Mathf.Abs(localVelocity.y),Mathf.Abs(localVelocity.z));
 		
 		// v times |v| keeps the sign, so the force always opposes motion; e.g. 2 units/s on x
 		// gives -2*3*4 = -24.
-		Vector3 drag=Vector3.Scale(Vector3.Scale(localVelocity,localVelocity2),-2.0f*coefficients);
+		Vector3 drag=Vector3.Scale(Vector3.Scale(localVelocity,absVelocity),-2.0f*coefficients);
 		rigidbody.AddForce(transform.TransformDirection(drag));
 	}
 }
