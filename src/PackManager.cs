@@ -117,9 +117,9 @@ public class PackManager : MonoBehaviour
 	/// </summary>
 	private void SetGameScene()
 	{
-		int midid=PlayerPrefs.GetInt("missionid");
+		int misid=PlayerPrefs.GetInt("missionid");
 		int prev=PlayerPrefs.GetInt("previous");
-		switch(midid)
+		switch(misid)
 		{
 		case 0:
 		case 1:
