@@ -43,21 +43,18 @@ public class MisScroller : MonoBehaviour
 
 		if(Input.touchCount>0)
 		{
-			Touch touch1=Input.GetTouch(0);
-			if(touch1.phase==TouchPhase.Began)
+			if(Input.GetTouch(0).phase==TouchPhase.Began)
 			{
 				statetype=1;
 				rate=16f;
 			}
-			Touch touch2=Input.GetTouch(0);
-			if(touch2.phase==TouchPhase.Moved)
+			if(Input.GetTouch(0).phase==TouchPhase.Moved)
 			{
 				// Drag distance is amplified eightfold and stored as a pending scroll amount that
 				// is eased out below.
 				hors+=Input.GetTouch(0).deltaPosition.x*8f;
 			}
-			Touch touch3=Input.GetTouch(0);
-			if(touch3.phase==TouchPhase.Ended ||
+			if(Input.GetTouch(0).phase==TouchPhase.Ended ||
 				Input.GetTouch(0).phase==TouchPhase.Canceled)
 			{
 				rate=16f;
@@ -117,8 +114,7 @@ public class MisScroller : MonoBehaviour
 		int misid=PlayerPrefs.GetInt("missionid")-4;
 		if(misid>0)
 		{
-			int wv=-(misid*160);
-			misscvs.anchoredPosition=new Vector2(wv,0f);
+			misscvs.anchoredPosition=new Vector2(-(misid*160),0f);
 		}
 		GiftControll();
 	}
