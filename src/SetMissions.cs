@@ -35,13 +35,13 @@ public class SetMissions : MonoBehaviour {
 		// starts at 11 and stops the inner loop when it reaches 60.
 		for (int j=0;j<9;j++){
 			for (int i=0;i<6;i++){
-				RectTransform objest=(RectTransform)transform.Find(string.Empty+(lokid+i));
-				RectTransform mission=(RectTransform)Instantiate(objest);
+				RectTransform template=(RectTransform)transform.Find(string.Empty+(lokid+i));
+				RectTransform mission=(RectTransform)Instantiate(template);
 				// Clone names continue from 11 (j=0,i=0 gives "11") while the label shows one
 				// higher, so marker n reads n+1.
 				mission.transform.name=string.Empty+(11+(j*6+i));
-				mission.parent=objest.parent;
-				mission.anchoredPosition=new Vector2(objest.anchoredPosition.x+(960*(j+1)),objest.anchoredPosition.y);
+				mission.parent=template.parent;
+				mission.anchoredPosition=new Vector2(template.anchoredPosition.x+(960*(j+1)),template.anchoredPosition.y);
 
 				Text dig=mission.transform.Find("Text").gameObject.GetComponent<Text>();
 				dig.text=string.Empty+(12+(j*6+i));
@@ -60,15 +60,15 @@ public class SetMissions : MonoBehaviour {
 		// to misid+3, up to the last marker 59.
 		if (misid<5){
 			for (i=0;i<8;i++){
-				RectTransform objest=(RectTransform)transform.Find(string.Empty+(i));
-				Animator anim=objest.gameObject.GetComponent<Animator>();
+				RectTransform marker=(RectTransform)transform.Find(string.Empty+(i));
+				Animator anim=marker.gameObject.GetComponent<Animator>();
 				anim.enabled=true;
 			}
 		}else{
 			int id=-5;
 			for (i=0;i<9;i++){
-				RectTransform objest=(RectTransform)transform.Find(string.Empty+(misid+(id)));
-				Animator anim=objest.gameObject.GetComponent<Animator>();
+				RectTransform marker=(RectTransform)transform.Find(string.Empty+(misid+(id)));
+				Animator anim=marker.gameObject.GetComponent<Animator>();
 				anim.enabled=true;
 				id++;
 			}
@@ -78,15 +78,15 @@ public class SetMissions : MonoBehaviour {
 	void SetFocusMission(){
 		// Missions past the last marker (59) focus on it.
 		int misid=Mathf.Min(PlayerPrefs.GetInt("missionid"),59);
-		RectTransform objest=(RectTransform)transform.Find(string.Empty+misid);
-		Image image=objest.gameObject.GetComponent<Image>();
+		RectTransform marker=(RectTransform)transform.Find(string.Empty+misid);
+		Image image=marker.gameObject.GetComponent<Image>();
 		image.sprite=selected;
 		arrow=(RectTransform)transform.Find("arrow");
-		arrow.transform.parent=objest.transform;
+		arrow.transform.parent=marker.transform;
 		arrow.anchoredPosition=new Vector2(0,48);
 		arrow.gameObject.SetActive(false);
 
-		Button button=objest.gameObject.GetComponent<Button>();
+		Button button=marker.gameObject.GetComponent<Button>();
 		button.enabled=true;
 
 		// The arrow reappears after 90 frames via Update.
@@ -94,8 +94,8 @@ public class SetMissions : MonoBehaviour {
 
 		int i=0;
 		for (i=0;i<misid;i++){
-			objest=(RectTransform)transform.Find(string.Empty+i);
-			image=objest.gameObject.GetComponent<Image>();
+			marker=(RectTransform)transform.Find(string.Empty+i);
+			image=marker.gameObject.GetComponent<Image>();
 			image.sprite=selected;
 		}
 
