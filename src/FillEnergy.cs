@@ -14,16 +14,16 @@ public class FillEnergy : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		speed = 0.005f;
-		int rms=0;
+		int level=0;
 		if (tag.Equals ("nitro")) {
-			rms=PlayerPrefs.GetInt ("nitrotime");
-			SetSpeeder (rms);
+			level=PlayerPrefs.GetInt ("nitrotime");
+			SetSpeeder (level);
 		}else if (tag.Equals ("gx2")) {
-			rms=PlayerPrefs.GetInt ("xcointime");
-			SetSpeeder (rms);
+			level=PlayerPrefs.GetInt ("xcointime");
+			SetSpeeder (level);
 		}else if (tag.Equals ("dx2")) {
-			rms=PlayerPrefs.GetInt ("xdistime");
-			SetSpeeder (rms);
+			level=PlayerPrefs.GetInt ("xdistime");
+			SetSpeeder (level);
 		}else if (tag.Equals ("shield")) {
 			speed=0.0025f;
 		}
@@ -33,8 +33,8 @@ public class FillEnergy : MonoBehaviour {
 	/// Higher levels drain more slowly: level 4 at 0.002 per frame lasts 500 frames, the default
 	/// 0.005 lasts 200.
 	/// </summary>
-	void SetSpeeder(int type){
-		switch (type) {
+	void SetSpeeder(int level){
+		switch (level) {
 		case 1:
 			speed= 0.0035f;
 			break;
