@@ -5,8 +5,8 @@ public class SetBonus : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		int rnd = Random.Range (0,9);	// 0 - 8
-		Transform enc = transform.Find ("coin"+rnd);
-		if (enc == null) {
+		Transform coin = transform.Find ("coin"+rnd);
+		if (coin == null) {
 			return;		// redundant coin cell
 		}
 
@@ -15,9 +15,9 @@ public class SetBonus : MonoBehaviour {
 
 		GameObject bonus = (GameObject)Instantiate (Resources.Load ("gifts/bonus" + gftid));
 		bonus.transform.parent = transform;
-		bonus.transform.localPosition = enc.transform.localPosition;
+		bonus.transform.localPosition = coin.transform.localPosition;
 
-		Destroy (enc.gameObject);
+		Destroy (coin.gameObject);
 	}
 	
 }
