@@ -75,12 +75,11 @@ public class AllController : MonoBehaviour {
         // The craft prefab is loaded as "crafts/plane" plus the saved craft id, so every id that
         // can be saved needs a matching resource.
         craftid=PlayerPrefs.GetInt("crfselid");
-        GameObject cr1 = (GameObject)Resources.Load("crafts/plane" + craftid);
-        Vector3 rtr = new Vector3(0, 0, 0);
-       GameObject pl=(GameObject)Instantiate(cr1, rtr, Quaternion.identity);
+        GameObject prefab = (GameObject)Resources.Load("crafts/plane" + craftid);
+       GameObject pl=(GameObject)Instantiate(prefab, Vector3.zero, Quaternion.identity);
         pl.transform.parent=this.transform;
-        pl.transform.localPosition=new Vector3(0f,0f,0f);
-        pl.transform.eulerAngles =new Vector3 (0f,0f,0f);
+        pl.transform.localPosition=Vector3.zero;
+        pl.transform.eulerAngles =Vector3.zero;
         // Other code looks the craft up by this name, through Find("plane"), and then its child
         // "craft".
         pl.transform.name="plane";
@@ -95,10 +94,9 @@ public class AllController : MonoBehaviour {
     private void CraftProperties()
     {
         //cp2
-        int shib=PlayerPrefs.GetInt("cp2"+craftid);
+        int speedlevel=PlayerPrefs.GetInt("cp2"+craftid);
         roadmux=64;
-        int pr2= (shib*2)+ (craftid*2);
-        roadmux +=pr2;
+        roadmux +=(speedlevel*2)+ (craftid*2);
         int misid=PlayerPrefs.GetInt("missionid");
         // Mission ids below 3 start at 520 and cap at 640. Ids below 12 run 540 to 720, and later
         // ones run 600 to 840.
@@ -109,12 +107,12 @@ public class AllController : MonoBehaviour {
         }
         else if(misid<12)
         { 
-            airspeed = 180 * 3f;
+            airspeed = 540f;
             airlimit = 720f;
         }
         else
         { 
-            airspeed = 200 * 3f;
+            airspeed = 600f;
             airlimit = 840f;
         }
     }
@@ -181,8 +179,8 @@ public class AllController : MonoBehaviour {
                     mission=meter;
                     if(meter>=misresult)
                     {
-                        Transform crathead=transform.Find("plane").transform.Find("craft");
-                        crathead.SendMessage("SetShibox");
+                        Transform craft=transform.Find("plane").transform.Find("craft");
+                        craft.SendMessage("SetShibox");
                         MissionCompleted();
                     }
                 }
@@ -193,8 +191,8 @@ public class AllController : MonoBehaviour {
                     mission=second;
                     if(second>=misresult)
                     {
-                        Transform crathead=transform.Find("plane").transform.Find("craft");
-                        crathead.SendMessage("SetShibox");
+                        Transform craft=transform.Find("plane").transform.Find("craft");
+                        craft.SendMessage("SetShibox");
                         MissionCompleted();
                     }
                       timatack[0].text=second+" / "+misresult;
@@ -260,16 +258,16 @@ public class AllController : MonoBehaviour {
     {
         gamestate=1;
         // The rounded time plus 2 sets the delay before the final canvas appears.
-        time=(int)Mathf.Round(Time.timeSinceLevelLoad)+1+1;
-        Transform shaft=transform.Find("plane").transform.Find("craft");
-        Detonator tonator=expoo.GetComponent<Detonator>() as Detonator;
-        float sze=tonator.size;
+        time=(int)Mathf.Round(Time.timeSinceLevelLoad)+2;
+        Transform craft=transform.Find("plane").transform.Find("craft");
+        Detonator detonator=expoo.GetComponent<Detonator>();
+        float sze=detonator.size;
         float sa=sze/3;
-        GameObject detob=(GameObject)Instantiate(expoo,shaft.position,Quaternion.identity);
-        tonator =detob.GetComponent<Detonator>() as Detonator;
-        tonator.detail=1f;
+        GameObject detob=(GameObject)Instantiate(expoo,craft.position,Quaternion.identity);
+        detonator =detob.GetComponent<Detonator>();
+        detonator.detail=1f;
         Destroy(detob,6f);
-        shaft.Find("collector").SendMessage("SetStatistics",meter);
+        craft.Find("collector").SendMessage("SetStatistics",meter);
         if(shotgun.isPlaying)
         {
            shotgun.Stop();
@@ -323,8 +321,8 @@ public class AllController : MonoBehaviour {
         gamestate=-1;
         curresecond=(int)Mathf.Round(Time.timeSinceLevelLoad);
         // The collector receives the current progress and the target as {mission, misresult}.
-        int[] misin=new int[2] {mission,misresult};
-        transform.Find("plane").transform.Find("craft").transform.Find("collector").SendMessage("SendPauseParams",misin);
+        int[] progress=new int[2] {mission,misresult};
+        transform.Find("plane").transform.Find("craft").transform.Find("collector").SendMessage("SendPauseParams",progress);
         biplane.Stop();
     }
 
@@ -368,11 +366,11 @@ public class AllController : MonoBehaviour {
     public void MissionCompleted()
     {
         gamestate=9;
-        time=(int)Mathf.Round(Time.timeSinceLevelLoad)+1+1;
-         Transform shaft=transform.Find("plane").transform.Find("craft");
+        time=(int)Mathf.Round(Time.timeSinceLevelLoad)+2;
+         Transform craft=transform.Find("plane").transform.Find("craft");
         
 
-        shaft.Find("collector").SendMessage("Successfulled",meter);
+        craft.Find("collector").SendMessage("Successfulled",meter);
         if(shotgun.isPlaying)
         {
            shotgun.Stop();
