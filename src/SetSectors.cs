@@ -8,7 +8,7 @@ public class SetSectors : MonoBehaviour {
 	public Transform[] rastones;
 	private int stoneid;
 
-	private Transform oobje;
+	private Transform otherobj;
 
 	// Use this for initialization
 	void Start () {
@@ -33,27 +33,27 @@ public class SetSectors : MonoBehaviour {
 	/// tag also sends the matching RotateN first. A child named "way"+pointId must exist.
 	/// </summary>
 	void FollowPoint(){
-		Transform pact = transform.Find("way"+pointId);
+		Transform waypoint = transform.Find("way"+pointId);
 
-		if (pact.transform.tag.Equals ("rotate0")) {
+		if (waypoint.transform.tag.Equals ("rotate0")) {
 			Camera.main.transform.parent.SendMessage("Rotate0");
-		} else if (pact.transform.tag.Equals ("rotate1")) {
+		} else if (waypoint.transform.tag.Equals ("rotate1")) {
 			Camera.main.transform.parent.SendMessage("Rotate1");
-		} else if (pact.transform.tag.Equals ("rotate2")) {
+		} else if (waypoint.transform.tag.Equals ("rotate2")) {
 			Camera.main.transform.parent.SendMessage("Rotate2");
-		} else if (pact.transform.tag.Equals ("rotate3")) {
+		} else if (waypoint.transform.tag.Equals ("rotate3")) {
 			Camera.main.transform.parent.SendMessage("Rotate3");
-		} else if (pact.transform.tag.Equals ("rotate4")) {
+		} else if (waypoint.transform.tag.Equals ("rotate4")) {
 			Camera.main.transform.parent.SendMessage("Rotate4");
-		} else if (pact.transform.tag.Equals ("rotate5")) {
+		} else if (waypoint.transform.tag.Equals ("rotate5")) {
 			Camera.main.transform.parent.SendMessage("Rotate5");
-		} else if (pact.transform.tag.Equals ("rotate6")) {
+		} else if (waypoint.transform.tag.Equals ("rotate6")) {
 			Camera.main.transform.parent.SendMessage("Rotate6");
-		} else if (pact.transform.tag.Equals ("rotate7")) {
+		} else if (waypoint.transform.tag.Equals ("rotate7")) {
 			Camera.main.transform.parent.SendMessage("Rotate7");
 		}
 
-		Camera.main.transform.parent.SendMessage ("PointPlace", pact.transform.position);
+		Camera.main.transform.parent.SendMessage ("PointPlace", waypoint.transform.position);
 
 		// Waypoints 14, 15, 57 and 58 aim the camera at stones 0 to 3. stoneid remembers which
 		// stone FallStone drops.
@@ -76,7 +76,7 @@ public class SetSectors : MonoBehaviour {
 		// The index advances before the lastway check, so after the last point the course restarts
 		// at way0 and every "sector" child gets AgainActive.
 		pointId++;
-		if (pact.transform.tag.Equals ("lastway")) {
+		if (waypoint.transform.tag.Equals ("lastway")) {
 			pointId = 0;
 
 			SetAgainActivetion();
@@ -103,15 +103,15 @@ public class SetSectors : MonoBehaviour {
 	}
 
 	public void OtherObje(Transform other){
-		oobje = other;
+		otherobj = other;
 	}
 
 	/// <summary>
 	/// Hides whatever OtherObje last stored, if anything, and always sends ActiveCraft.
 	/// </summary>
 	public void DeactiveOther(){
-		if (oobje != null) {
-			oobje.gameObject.SetActive(false);
+		if (otherobj != null) {
+			otherobj.gameObject.SetActive(false);
 		}
 		Camera.main.transform.parent.SendMessage ("ActiveCraft");
 	}
