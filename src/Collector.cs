@@ -402,7 +402,7 @@ public class Collector: MonoBehaviour
 		if (other.tag.Equals("coin"))
 		{
 			// Rotation is reset before the coin is hidden, so a reused coin comes back upright.
-			other.transform.eulerAngles = new Vector3(0,0,0);
+			other.transform.eulerAngles = Vector3.zero;
 			other.gameObject.SetActive(false);
 			this.coincnt += this.coinmux;
 			if (mistype == 1)
@@ -423,7 +423,7 @@ public class Collector: MonoBehaviour
 			bulletcount++;
 			other.gameObject.SetActive(false);
 			// Power time grows with the stored upgrade level: level 0 gives 10, level 2 gives 30.
-			int bultime = (PlayerPrefs.GetInt("bultime") + 1) * (10);
+			int bultime = (PlayerPrefs.GetInt("bultime") + 1) * 10;
 			transform.parent.SendMessage("TakedBullet",bultime);
 			this.bonusse.Play();
 		}
