@@ -49,11 +49,11 @@ public class HeadManager : MonoBehaviour
 	void Awake()
 	{
 		Application.targetFrameRate = 60;
-		int num = PlayerPrefs.GetInt ("msc");
-		SetMusic (num);
+		int state = PlayerPrefs.GetInt ("msc");
+		SetMusic (state);
 
-		num = PlayerPrefs.GetInt ("sfx");
-		SetSfx (num);
+		state = PlayerPrefs.GetInt ("sfx");
+		SetSfx (state);
 
 		SetTextAreas ();
 	}
@@ -64,9 +64,9 @@ public class HeadManager : MonoBehaviour
 	/// </summary>
 	private void ControllNext()
 	{
-		int gnum = PlayerPrefs.GetInt ("Next");
+		int next = PlayerPrefs.GetInt ("Next");
 
-		if (gnum == 1) 
+		if (next == 1) 
 		{
 			PlayerPrefs.SetInt("Next",0);
 			SetNextMission();
@@ -538,28 +538,28 @@ public class HeadManager : MonoBehaviour
 	/// </summary>
 	private string SetIntText(int num)
 	{
-		string num2 = string.Empty;
+		string text = string.Empty;
 		
-		string cnt = string.Empty + num;
-		int num3 = num / 1000000;
-		int num4 = (num % 1000000) / 1000;
-		int num5 = (num % 1000);
+		string digits = string.Empty + num;
+		int millions = num / 1000000;
+		int thousands = (num % 1000000) / 1000;
+		int units = (num % 1000);
 		
-		if (num3 > 0) 
+		if (millions > 0) 
 		{
 			// Substring takes the lower digits from the full text so inner zeros stay, e.g.
 			// 1005000 gives "1.005.000".
-			num2 = num2 + num3 + "." + cnt.Substring(cnt.Length-6,3) + "." + cnt.Substring(cnt.Length-3,3);
+			text = text + millions + "." + digits.Substring(digits.Length-6,3) + "." + digits.Substring(digits.Length-3,3);
 		}
-		else if(num4 > 0)
+		else if(thousands > 0)
 		{
-			num2 = num2 + num4 + "." + cnt.Substring(cnt.Length-3,3);
+			text = text + thousands + "." + digits.Substring(digits.Length-3,3);
 		}
 		else
 		{
-			num2 = num2 + num5;
+			text = text + units;
 		}
 		
-		return num2;
+		return text;
 	}
 }
