@@ -223,21 +223,21 @@ public class CraftTurn : MonoBehaviour {
 	/// </summary>
 	private string SetIntText(int num) {
 		
-		string send = string.Empty;
-		string meant = string.Empty + num;
+		string text = string.Empty;
+		string digits = string.Empty + num;
 		
-		int mil = num / 1000000;
-		int kil = num % 1000000 / 1000;
-		int odd = num % 1000;
-		if (mil > 0) {
-			send = send + mil + "." + meant.Substring(meant.Length - 6, 3) + "." + meant.Substring(meant.Length - 3, 3);
-		} else if (kil > 0) {
-			send = send + kil + "." + meant.Substring(meant.Length - 3, 3);
+		int millions = num / 1000000;
+		int thousands = num % 1000000 / 1000;
+		int units = num % 1000;
+		if (millions > 0) {
+			text = text + millions + "." + digits.Substring(digits.Length - 6, 3) + "." + digits.Substring(digits.Length - 3, 3);
+		} else if (thousands > 0) {
+			text = text + thousands + "." + digits.Substring(digits.Length - 3, 3);
 		} else {
-			send = send + odd;
+			text = text + units;
 		}
 		
-		return send;
+		return text;
 	}
 
 	private void SetLiness(int crid) {

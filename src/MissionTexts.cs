@@ -412,19 +412,19 @@ public class MissionTexts : MonoBehaviour
 	/// </summary>
 	private string SetIntText(int num)
 	{
-		string newstr=string.Empty;
-		string ss=string.Empty+num;
+		string text=string.Empty;
+		string digits=string.Empty+num;
 
-		int min=num/1000000;
-		int mid=(num%1000000)/1000;
-		int cus=num%1000;
+		int millions=num/1000000;
+		int thousands=(num%1000000)/1000;
+		int units=num%1000;
 
-		if(min>0)
-			newstr+=min+"."+ss.Substring(ss.Length-6,3)+"."+ss.Substring(ss.Length-3,3);
-		else if(mid>0)
-			newstr+=mid+"."+ss.Substring(ss.Length-3,3);
+		if(millions>0)
+			text+=millions+"."+digits.Substring(digits.Length-6,3)+"."+digits.Substring(digits.Length-3,3);
+		else if(thousands>0)
+			text+=thousands+"."+digits.Substring(digits.Length-3,3);
 		else
-			newstr+=cus;
-		return newstr;
+			text+=units;
+		return text;
 	}
 }

@@ -17,23 +17,23 @@ public class SetCanvastTexts : MonoBehaviour {
 	/// 1000 print unchanged.
 	/// </summary>
 	private string SetIntText(int num){
-		string strtxt = string.Empty;
-		string numtxt = string.Empty + num;
+		string text = string.Empty;
+		string digits = string.Empty + num;
 
-		int mn, tsn, hndrd;
+		int millions, thousands, units;
 
-		mn = num / 1000000;
-		tsn = (num % 1000000) / 1000;
-		hndrd = num % 1000;
+		millions = num / 1000000;
+		thousands = (num % 1000000) / 1000;
+		units = num % 1000;
 
-		if (mn > 0) {
-			strtxt += mn + "." + numtxt.Substring (numtxt.Length - 6, 3) + "." + numtxt.Substring (numtxt.Length - 3, 3); 
-		} else if (tsn > 0) {
-			strtxt += tsn + "." + numtxt.Substring (numtxt.Length - 3, 3);
+		if (millions > 0) {
+			text += millions + "." + digits.Substring (digits.Length - 6, 3) + "." + digits.Substring (digits.Length - 3, 3); 
+		} else if (thousands > 0) {
+			text += thousands + "." + digits.Substring (digits.Length - 3, 3);
 		} else {
-			strtxt += hndrd;
+			text += units;
 		}
 
-		return strtxt;
+		return text;
 	}
 }

@@ -15,15 +15,15 @@ public class SetUiText : MonoBehaviour {
 	/// groups come from the string form.
 	/// </summary>
 	string SetIntText(int num){
-		string outt=string.Empty;
-		string abs=string.Empty+num;
-		int mr=num/1000000;
-		int ms=(num%1000000)/1000;
-		int ns=num%1000;
-		if (mr>0) outt=outt+mr+"."+abs.Substring(abs.Length-6,3)+"."+abs.Substring(abs.Length-3,3);
-		else if (ms>0) outt=outt+ms+"."+abs.Substring(abs.Length-3,3);
-		else outt=outt+ns;
-		return outt;
+		string text=string.Empty;
+		string digits=string.Empty+num;
+		int millions=num/1000000;
+		int thousands=(num%1000000)/1000;
+		int units=num%1000;
+		if (millions>0) text=text+millions+"."+digits.Substring(digits.Length-6,3)+"."+digits.Substring(digits.Length-3,3);
+		else if (thousands>0) text=text+thousands+"."+digits.Substring(digits.Length-3,3);
+		else text=text+units;
+		return text;
 	}
 
 }
