@@ -21,11 +21,11 @@ public class OppsManager : MonoBehaviour
 	{
 		mscstate=PlayerPrefs.GetInt("msc");
 		sfxstate=PlayerPrefs.GetInt("sfx");
-		Image msc=music.gameObject.GetComponent<Image>() as Image;
-		msc.sprite=choses[mscstate];
+		Image image=music.gameObject.GetComponent<Image>();
+		image.sprite=choses[mscstate];
 
-		msc=sfx.gameObject.GetComponent<Image>() as Image;
-		msc.sprite=choses[sfxstate];
+		image=sfx.gameObject.GetComponent<Image>();
+		image.sprite=choses[sfxstate];
 	}	
 
 
@@ -36,8 +36,8 @@ public class OppsManager : MonoBehaviour
 		else if(mscstate==1)
 			mscstate=0;
 
-		Image msc=music.gameObject.GetComponent<Image>() as Image;
-		msc.sprite=choses[mscstate];
+		Image image=music.gameObject.GetComponent<Image>();
+		image.sprite=choses[mscstate];
 		PlayerPrefs.SetInt("msc",mscstate);
 		manager.SendMessage("SetMusic",mscstate);
 	}
@@ -48,8 +48,8 @@ public class OppsManager : MonoBehaviour
 		else if(sfxstate==1)
 			sfxstate=0;
 		
-		Image msc=sfx.gameObject.GetComponent<Image>() as Image;
-		msc.sprite=choses[sfxstate];
+		Image image=sfx.gameObject.GetComponent<Image>();
+		image.sprite=choses[sfxstate];
 		PlayerPrefs.SetInt("sfx",sfxstate);
 		manager.SendMessage("SetSfx",sfxstate);
 	}
