@@ -26,7 +26,7 @@ public class MissionTexts : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		Button mbut=play.gameObject.GetComponent<Button>() as Button;
+		Button mbut=play.gameObject.GetComponent<Button>();
 		mbut.enabled=false;
 		playtime=80;
 	}
@@ -52,7 +52,7 @@ public class MissionTexts : MonoBehaviour
 			}
 			else if(playtime==0)
 			{
-				Button mbut=play.gameObject.GetComponent<Button>() as Button;
+				Button mbut=play.gameObject.GetComponent<Button>();
 				mbut.enabled=true;
 			}
 		}
@@ -326,7 +326,7 @@ public class MissionTexts : MonoBehaviour
 	/// </summary>
 	private void SetMisimage(int type)
 	{
-		Image mimage=tabela.gameObject.GetComponent<Image>() as Image;
+		Image mimage=tabela.gameObject.GetComponent<Image>();
 		mimage.sprite=Resources.Load<Sprite>("textures/mimage/"+type);
 
 		GiftControll();
@@ -401,10 +401,10 @@ public class MissionTexts : MonoBehaviour
 		Destroy(liness.gameObject,0.8f);
 		Destroy(congrins.gameObject,2f);
 
-		int money=PlayerPrefs.GetInt("money");
-		money+=10000;
-		PlayerPrefs.SetInt("money",money);
-		this.money.text=SetIntText(money);
+		int mymoney=PlayerPrefs.GetInt("money");
+		mymoney+=10000;
+		PlayerPrefs.SetInt("money",mymoney);
+		money.text=SetIntText(mymoney);
 	}
 	/// <summary>
 	/// Formats with dots every three digits, e.g. 1234567 gives "1.234.567" and 45000 gives
