@@ -243,11 +243,11 @@ public class CraftTurn : MonoBehaviour {
 	private void SetLiness(int crid) {
 		// A one-second effect parented to the bought craft. It uses the field craftid rather than
 		// the crid argument.
-		GameObject ohlo = (GameObject)Instantiate(Resources.Load("gifts/liness"));
-		ohlo.transform.parent = transform.FindChild("craft"+craftid).transform;
-		ohlo.transform.localPosition = new Vector3(0f, 0.32f, 2f);
-		ohlo.transform.localScale = new Vector3(1f, 1f, 1f);
-		Destroy(ohlo, 1f);
+		GameObject effect = (GameObject)Instantiate(Resources.Load("gifts/liness"));
+		effect.transform.parent = transform.FindChild("craft"+craftid).transform;
+		effect.transform.localPosition = new Vector3(0f, 0.32f, 2f);
+		effect.transform.localScale = Vector3.one;
+		Destroy(effect, 1f);
 	}
 
 }
