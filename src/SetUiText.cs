@@ -6,8 +6,8 @@ public class SetUiText : MonoBehaviour {
 	public Text txt;
 
 	public void SetUi(){
-		int dig=PlayerPrefs.GetInt("money");
-		txt.text=string.Empty+SetIntText(dig);
+		int money=PlayerPrefs.GetInt("money");
+		txt.text=string.Empty+SetIntText(money);
 	}
 
 	/// <summary>
