@@ -20,17 +20,17 @@ public class SetShield : MonoBehaviour {
     public void SetItems(int id)
     {
         choosen=id;
-        int pid=PlayerPrefs.GetInt("cp1"+id);
-        SetPlus(pid);
+        int level=PlayerPrefs.GetInt("cp1"+id);
+        SetPlus(level);
     }
 
-    void SetPlus(int type)
+    void SetPlus(int level)
     {
         
         // The level is kept here so the next purchase can increment it.
-        shieldcount=type;
+        shieldcount=level;
         // Level n lights n segments. Anything outside 1 to 3 lights none.
-        switch(type)
+        switch(level)
         {
             case 1:
                left.gameObject.SetActive(true);
@@ -53,11 +53,11 @@ public class SetShield : MonoBehaviour {
                right.gameObject.SetActive(false);
                 break;
         }
-        SetPrice(type);
+        SetPrice(level);
     }
-    void SetPrice(int type)
+    void SetPrice(int level)
     {
-            switch(type)
+            switch(level)
             {
                 case 0:
                     // The plus button sits over the next empty segment. At level 3 or above it is
@@ -77,13 +77,13 @@ public class SetShield : MonoBehaviour {
                     plus.gameObject.SetActive(false);
                     break;
             }
-        SetPriceText(type);
+        SetPriceText(level);
     }
 
-    void SetPriceText(int type)
+    void SetPriceText(int level)
     {
         // The price depends on the current level: 10,000, then 20,000, then 50,000.
-        switch(type)
+        switch(level)
         {
             case 0:
                 price.text ="10.000";

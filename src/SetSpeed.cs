@@ -27,17 +27,17 @@ public class SetSpeed : MonoBehaviour
 	public void SetItems(int id)                                                                 
 	{
 		choosen = id;
-		int setv = PlayerPrefs.GetInt ("cp2" + id);
-		SetPlus (setv);
+		int level = PlayerPrefs.GetInt ("cp2" + id);
+		SetPlus (level);
 	}
 
 
 
-	private void SetPlus(int type)
+	private void SetPlus(int level)
 	{
-		speedcount = type;
+		speedcount = level;
 
-		switch (type) 
+		switch (level) 
 		{
 		// Levels 1..3 light that many pips; any other value, including 0 or an out-of-range stored
 		// value, lights none.
@@ -63,15 +63,15 @@ public class SetSpeed : MonoBehaviour
 			break;
 		}
 
-		SetPrice (type);
+		SetPrice (level);
 
 	}
 
 
 
-	private void SetPrice(int type)
+	private void SetPrice(int level)
 	{
-		switch (type) 
+		switch (level) 
 		{
 		// The plus marker steps 96 units per level: level 0 sits at x -96, level 1 at 0, level 2
 		// at 96; from level 3 it is hidden.
@@ -92,13 +92,13 @@ public class SetSpeed : MonoBehaviour
 			break;
 		}
 
-		SetPriceText (type);
+		SetPriceText (level);
 	}
 
 
-	private void SetPriceText(int type)
+	private void SetPriceText(int level)
 	{
-		switch (type) 
+		switch (level) 
 		{
 		case 0:
 			price.text = "10.000";
