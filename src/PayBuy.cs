@@ -33,38 +33,38 @@ public class PayBuy : MonoBehaviour
 		SetPayBuy(2);
 	}
 	/// <summary>
-	/// Unknown ids show the buyable state.
+	/// Unknown states show as buyable.
 	/// </summary>
-	public void SetPayBuy(int id)
+	public void SetPayBuy(int state)
 	{
-		switch(id)
+		switch(state)
 		{
 		case 0:
-			Image pimage=picon.gameObject.GetComponent<Image>() as Image;
+			Image pimage=picon.gameObject.GetComponent<Image>();
 			pimage.sprite=types[0];			
 			price.gameObject.SetActive(true);
-			Button pbut=picon.gameObject.GetComponent<Button>() as Button;
+			Button pbut=picon.gameObject.GetComponent<Button>();
 			pbut.enabled=true;
 			break;
 		case 1:
-			pimage=picon.gameObject.GetComponent<Image>() as Image;
+			pimage=picon.gameObject.GetComponent<Image>();
 			pimage.sprite=types[1];			
 			price.gameObject.SetActive(false);
-			pbut=picon.gameObject.GetComponent<Button>() as Button;
+			pbut=picon.gameObject.GetComponent<Button>();
 			pbut.enabled=true;
 			break;
 		case 2:
-			pimage=picon.gameObject.GetComponent<Image>() as Image;
+			pimage=picon.gameObject.GetComponent<Image>();
 			pimage.sprite=types[2];			
 			price.gameObject.SetActive(false);
-			pbut=picon.gameObject.GetComponent<Button>() as Button;
+			pbut=picon.gameObject.GetComponent<Button>();
 			pbut.enabled=false;
 			break;
 		default:
-			pimage=picon.gameObject.GetComponent<Image>() as Image;
+			pimage=picon.gameObject.GetComponent<Image>();
 			pimage.sprite=types[0];			
 			price.gameObject.SetActive(true);
-			pbut=picon.gameObject.GetComponent<Button>() as Button;
+			pbut=picon.gameObject.GetComponent<Button>();
 			pbut.enabled=true;
 			break;
 		}
