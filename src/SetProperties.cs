@@ -14,9 +14,7 @@ public class SetProperties : MonoBehaviour {
 
     void Awake()
     {
-        int cid=PlayerPrefs.GetInt("crfselid");
-
-        TakeId(cid);
+        TakeId(PlayerPrefs.GetInt("crfselid"));
     }
 
     public void TakeId(int id)
@@ -46,8 +44,8 @@ public class SetProperties : MonoBehaviour {
                 Image img=logo.gameObject.GetComponent<Image>();
                 img.sprite=images[0];
                 // The value stored under "cps" plus the id is passed to the pay or buy control.
-                int cid=PlayerPrefs.GetInt("cps0");
-                paybuy.SendMessage("SetPayBuy",cid);
+                int state=PlayerPrefs.GetInt("cps0");
+                paybuy.SendMessage("SetPayBuy",state);
                 break;
             case 1:
                 name[0].text="BLUE STAR";
@@ -56,8 +54,8 @@ public class SetProperties : MonoBehaviour {
                 price[1].text="10.000";
                 img=logo.gameObject.GetComponent<Image>();
                 img.sprite=images[0];
-                cid=PlayerPrefs.GetInt("cps1");
-                paybuy.SendMessage("SetPayBuy",cid);
+                state=PlayerPrefs.GetInt("cps1");
+                paybuy.SendMessage("SetPayBuy",state);
                 break;
             case 2:
                 name[0].text="OLD BOY";
@@ -66,8 +64,8 @@ public class SetProperties : MonoBehaviour {
                 price[1].text="20.000";
                 img=logo.gameObject.GetComponent<Image>();
                 img.sprite=images[0];
-                cid=PlayerPrefs.GetInt("cps2");
-                paybuy.SendMessage("SetPayBuy",cid);
+                state=PlayerPrefs.GetInt("cps2");
+                paybuy.SendMessage("SetPayBuy",state);
                 break;
             case 3:
                 name[0].text="SKY TIGER";
@@ -76,8 +74,8 @@ public class SetProperties : MonoBehaviour {
                 price[1].text="40.000";
                 img=logo.gameObject.GetComponent<Image>();
                 img.sprite=images[0];
-                cid=PlayerPrefs.GetInt("cps3");
-                paybuy.SendMessage("SetPayBuy",cid);
+                state=PlayerPrefs.GetInt("cps3");
+                paybuy.SendMessage("SetPayBuy",state);
                 break;
             case 4:
                 name[0].text="COMMANDER 77";
@@ -86,8 +84,8 @@ public class SetProperties : MonoBehaviour {
                 price[1].text="100.000";
                 img=logo.gameObject.GetComponent<Image>();
                 img.sprite=images[1];
-                cid=PlayerPrefs.GetInt("cps4");
-                paybuy.SendMessage("SetPayBuy",cid);
+                state=PlayerPrefs.GetInt("cps4");
+                paybuy.SendMessage("SetPayBuy",state);
                 break;
             case 5:
                 name[0].text="RED SKULL";
@@ -96,8 +94,8 @@ public class SetProperties : MonoBehaviour {
                 price[1].text="120.000";
                 img=logo.gameObject.GetComponent<Image>();
                 img.sprite=images[1];
-                cid=PlayerPrefs.GetInt("cps5");
-                paybuy.SendMessage("SetPayBuy",cid);
+                state=PlayerPrefs.GetInt("cps5");
+                paybuy.SendMessage("SetPayBuy",state);
                 break;
             case 6:
                 name[0].text="AIR SHARK";
@@ -106,8 +104,8 @@ public class SetProperties : MonoBehaviour {
                 price[1].text="150.000";
                 img=logo.gameObject.GetComponent<Image>();
                 img.sprite=images[1];
-                cid=PlayerPrefs.GetInt("cps6");
-                paybuy.SendMessage("SetPayBuy",cid);
+                state=PlayerPrefs.GetInt("cps6");
+                paybuy.SendMessage("SetPayBuy",state);
                 break;
             case 7:
                 name[0].text="THUNDER";
@@ -116,8 +114,8 @@ public class SetProperties : MonoBehaviour {
                 price[1].text="250.000";
                 img=logo.gameObject.GetComponent<Image>();
                 img.sprite=images[1];
-                cid=PlayerPrefs.GetInt("cps7");
-                paybuy.SendMessage("SetPayBuy",cid);
+                state=PlayerPrefs.GetInt("cps7");
+                paybuy.SendMessage("SetPayBuy",state);
                 break;
             default:
                 name[0].text="SKY FIRE";
@@ -126,8 +124,8 @@ public class SetProperties : MonoBehaviour {
                 price[1].text="0";
                 img=logo.gameObject.GetComponent<Image>();
                 img.sprite=images[0];
-                cid=PlayerPrefs.GetInt("cps0");
-                paybuy.SendMessage("SetPayBuy",cid);
+                state=PlayerPrefs.GetInt("cps0");
+                paybuy.SendMessage("SetPayBuy",state);
                 break;
         }
     }
