@@ -7,8 +7,8 @@ public class ShopScroller : MonoBehaviour {
 
 	public RectTransform canvas;
 	public RectTransform mymny;
-	Vector2 current=new Vector2(0,0);
-	float vers;
+	Vector2 step=new Vector2(0,0);
+	float travel;
 	int statetype;
 
 	int scrollstate;
@@ -25,19 +25,16 @@ public class ShopScroller : MonoBehaviour {
 
 	void Update () {
 		if (Input.touchCount>0){
-			Touch kid00=Input.GetTouch(0);
-			if (kid00.phase==TouchPhase.Began){
+			if (Input.GetTouch(0).phase==TouchPhase.Began){
 				statetype=1;
 				// Drag eases at rate 8; after release rate 16 slows the settle.
 				rate=8;
 			}
-			Touch kid0=Input.GetTouch(0);
-			if (kid0.phase==TouchPhase.Moved){
-				// vers stores pending travel, tripled from the finger movement.
-				vers=vers+Input.GetTouch(0).deltaPosition.y*3;
+			if (Input.GetTouch(0).phase==TouchPhase.Moved){
+				// Pending travel grows by the finger movement, tripled.
+				travel=travel+Input.GetTouch(0).deltaPosition.y*3;
 			}
-			Touch kid=Input.GetTouch(0);
-			if ((kid.phase==TouchPhase.Ended)||Input.GetTouch(0).phase==TouchPhase.Canceled){
+			if ((Input.GetTouch(0).phase==TouchPhase.Ended)||Input.GetTouch(0).phase==TouchPhase.Canceled){
 				rate=16;
 				statetype=-1;
 			}
@@ -45,19 +42,19 @@ public class ShopScroller : MonoBehaviour {
 
 		if (statetype==-1){
 			// After release, positions above 600 or below 64 are pulled back toward that range.
-			if (canvas.anchoredPosition.y>600) vers=-(canvas.anchoredPosition.y-600);
-			if (canvas.anchoredPosition.y<64) vers=-(canvas.anchoredPosition.y-64);
+			if (canvas.anchoredPosition.y>600) travel=-(canvas.anchoredPosition.y-600);
+			if (canvas.anchoredPosition.y<64) travel=-(canvas.anchoredPosition.y-64);
 		}
 
 		// Each frame moves 1/rate of pending travel until 8 units or less remain; hard limits at
 		// -512 and 960 stop further movement.
-		if (Mathf.Abs(vers)>8){
-			current.y=vers/rate;
-			vers=vers-(vers/rate);
-			if (current.y<0){
-				if (canvas.anchoredPosition.y>-512) canvas.anchoredPosition=canvas.anchoredPosition+current;
-			}else if (current.y>0){
-				if (canvas.anchoredPosition.y<960) canvas.anchoredPosition=canvas.anchoredPosition+current;
+		if (Mathf.Abs(travel)>8){
+			step.y=travel/rate;
+			travel=travel-(travel/rate);
+			if (step.y<0){
+				if (canvas.anchoredPosition.y>-512) canvas.anchoredPosition=canvas.anchoredPosition+step;
+			}else if (step.y>0){
+				if (canvas.anchoredPosition.y<960) canvas.anchoredPosition=canvas.anchoredPosition+step;
 			}
 		}
 	}
